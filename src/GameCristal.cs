@@ -1,0 +1,249 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameCristal : MScene
+{
+public GameObject pause;
+public GameObject finish;
+
+public Image exp;
+public GameObject soundBtn;
+public GameObject musicBtn;
+public int score;
+public float maxScore;
+
+//статы
+public Image happiness;
+public Image hunger;
+public Image cleanness;
+
+//игровое поле(сетка), плитка
+public TileScript originalGem;
+public GameObject tileLayout;
+public MSprite field;
+public Sprite[] fieldForLvl;
+
+
+
+private float[,] mas;
+//параметры поля
+
+
+private int width = 7;
+private int height = 6;
+private TileScript[][] tiles;
+private Vector2[][] positions;
+public bool playing;
+private System.Action<int, int, bool> AddGem;
+private System.Action<int, int> AddGemDrop;
+private System.Action<int, int, bool> GoToGem;
+private TileScript selectedTile;
+
+public GameObject[] dieEffects;
+public AudioSource[] dieSoundSources;
+public AudioSource moveSound;
+
+private MButton pauseBtn;
+private bool allowSpawnEffect;
+
+private bool testSwap = false;
+private int TimerSpeed = 20;
+
+
+public bool sortByLayer = true;
+private float vl;
+
+public void addScore()
+{
+		MApplication.instance.CurScore = score;
+		GameObject.Find("lvlTxt").GetComponent<Text>().text = Localization.getText("lvl") + " " + MApplication.instance.profile.LvlCharacter;
+		GameObject.Find("sl").GetComponent<Text>().text = MApplication.instance.CurScore.ToString() + "/" + maxScore.ToString();
+        if (MApplication.instance.CurScore >= maxScore)
+		{
+			MApplication.instance.profile.LvlCharacter += 1;
+			int dm = PlayerPrefs.GetInt("Diamonds") + MApplication.instance.profile.LvlCharacter;
+			PlayerPrefs.SetInt("Diamonds", dm);
+		}
+
+}
+		
+		void AddHappy()
+			{
+				GameObject happy = Instantiate(GameObject.Find("happy")) as GameObject;
+				float x = UnityEngine.Random.Range (-3, 3);
+				happy.transform.position = new Vector3(x, 15, 0);
+				if (happy.GetComponent<Rigidbody2D> () != null) 
+					{
+						happy.GetComponent<Rigidbody2D> ().isKinematic = false;
+					}
+				Invoke("AddHappy", 90f);
+			}
+			
+			protected override void InitGui() 
+			{
+				base.InitGui();
+				MButton sbtn = getButton("soundBtn");
+				MButton mbtn = getButton("musicBtn");
+				
+
+				soundBtn.GetComponent<Image>().color = new UnityEngine.Color(1f, 1f, 1f, (MSound.volume == 0 ? 0.5f : 1f));
+				musicBtn.GetComponent<Image>().color = new UnityEngine.Color(1f, 1f, 1f, (MMusic.volume == 0 ? 0.5f : 1f));
+				
+				MApplication.instance.CurScore = (MApplication.instance.profile.Exp*1000)/150;
+				Invoke("Starvation", 0.1f);
+				Invoke("SorrowAndPollution", 0.1f);
+
+				getButton("homeBtn").onDown = (MButton b) =>
+				{
+					getSound("DownSnd").play();
+				};
+				
+				getButton("homeBtn").onClick = (MButton b) =>
+				{
+					getSound("UpSnd").play();
+					CancelInvoke("Starvation");
+					CancelInvoke("SorrowAndPollution");
+					MApplication.instance.profile.Exp = (MApplication.instance.CurScore * 150)/1000;
+					GameObject.Find("blackBack").GetComponent<InitLevel>().HideLvl("Game");
+				};
+
+		
+				sbtn.onClick = (MButton b) =>
+				{
+					if (GameObject.Find("menu").GetComponent<MenuScript>().isShown)
+					{
+						float vol = MSound.volume == 0 ? 1 : 0;
+						MApplication.instance.profile.soundVolume = vol;
+						MSound.volume = vol;
+						sbtn.alpha = (MSound.volume == 0 ? 0.5f : 1f);
+						getSound("UpSnd").play();
+					}
+				};
+
+				sbtn.onDown = (MButton b) => 
+				{
+					if (GameObject.Find("menu").GetComponent<MenuScript>().isShown)
+					{
+						getSound("DownSnd").play();
+					}
+				};
+
+				mbtn.onClick = (MButton b) =>
+				{
+					if (GameObject.Find("menu").GetComponent<MenuScript>().isShown)
+					{
+						float vol = MMusic.volume == 0 ? 1 : 0;
+						MApplication.instance.profile.musicVolume = vol;
+						MMusic.volume = vol;
+						mbtn.alpha = (MMusic.volume == 0 ? 0.5f : 1f);
+						getSound("UpSnd").play();
+					}
+				};
+
+				mbtn.onDown = (MButton b) => 
+				{
+					if (GameObject.Find("menu").GetComponent<MenuScript>().isShown)
+					{
+						getSound("DownSnd").play();
+					}
+						
+				};
+				
+				getButton("ynGame").onDown = (MButton b) =>
+				{
+					getSound("DownSnd").play();
+				};
+				
+				getButton("ynGame").onClick  = (MButton b) =>
+				{
+					getSound("UpSnd").play();
+					CancelInvoke("Starvation");
+					CancelInvoke("SorrowAndPollution");
+					MApplication.instance.profile.Exp = (MApplication.instance.CurScore * 150)/1000;
+					GameObject.Find("blackBack").GetComponent<InitLevel>().HideLvl("YesNoGame");
+				};
+
+				Invoke("AddHappy", 5f);
+				MApplication.instance.currentLevel = 1;
+				maxScore = Mathf.Pow(100, MApplication.instance.profile.LvlCharacter);
+		Debug.Log(maxScore+" ахахах");
+
+			}
+
+		private void Starvation()
+		{
+			float curH = MApplication.instance.profile.HungerValue-0.01f; MApplication.instance.profile.HungerValue = curH;
+			Invoke("Starvation", TimerSpeed);
+		}
+
+		private void SorrowAndPollution()
+		{
+			float curH = MApplication.instance.profile.HappinessValue-0.01f; MApplication.instance.profile.HappinessValue = curH;
+			float curC = MApplication.instance.profile.CleannessValue-0.01f; MApplication.instance.profile.CleannessValue = curC;
+			if((happiness.fillAmount <= 0.015f && cleanness.fillAmount > 0.015f)||(cleanness.fillAmount <= 0.015f && happiness.fillAmount > 0.015f)) {TimerSpeed = 15;}
+			else if(happiness.fillAmount <= 0.015f && cleanness.fillAmount <= 0.015f) {TimerSpeed = 10;}
+			else if(happiness.fillAmount > 0.015f && cleanness.fillAmount > 0.015f) {TimerSpeed = 20;}
+			Invoke("SorrowAndPollution", 20f);
+		}
+
+		//полоска опыта
+		private void fixSlider()
+		{
+			exp.fillAmount = vl;
+			allowSpawnEffect = true;
+		}
+		
+		private void setScore(int scr)
+		{
+			vl = Mathf.InverseLerp(0, maxScore, scr);
+			vl = (vl > 0.025f) ? vl : 0.025f;
+			vl = (vl < 0.975f) ? vl : 0.975f;
+			
+			addScore();
+		}
+
+		//окно паузы
+		private void showPause()
+		{
+			if (MPause.shown) { return; }
+			MApplication.instance.profile.Exp = (MApplication.instance.CurScore * 150)/1000;
+
+			GameObject obj = Instantiate(pause) as GameObject;
+			MPause pauseScr = obj.GetComponent<MPause>();
+		}
+		
+		//окно, в котором выводятся финальные результаты и т.д. 
+		private void showFinish(string text)
+		{
+			if (MFinish.shown) { return; }
+			MApplication.instance.profile.Exp = (MApplication.instance.CurScore * 150)/1000;
+			GameObject obj = Instantiate(finish) as GameObject;
+			MFinish finishScr = obj.GetComponent<MFinish>();
+			finishScr.label.text = text;
+		}
+		
+		private void Complete(bool complete, int stars)
+		{
+			showFinish(Localization.getText(complete ? "win" : "lose"));
+			
+			if (complete)
+			{
+				if (GameObject.Find("Music")) {GameObject.Find("Music").GetComponent<AudioSource>().Pause();}
+				MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
+				MApplication.instance.profile.levels = MApplication.instance.currentLevel+1;
+			}
+			else 
+			{
+			}
+		}
+		
+		//обработка нажатия системной кнопки (т.е. Назад на Android)
+		protected override void OnBackClick()
+		{
+			base.OnBackClick();
+			
+			if (!MApplication.instance.pause)
+				showPause();
+		}
+	}

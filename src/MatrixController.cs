@@ -1,0 +1,19 @@
+using UnityEngine;
+using System.Collections.Generic;
+public class MatrixController : MonoBehaviour {
+	public GameObject mainElem;
+	public List<int> drags=new List<int>();
+	void Start ()
+	{	
+		for(int i=0;i<80;i++)
+		{
+			GameObject ggg=Instantiate(mainElem) as GameObject; 
+			ggg.name=i.ToString()+"Matrix";
+			ggg.transform.parent=transform;
+		}
+	}
+
+	void Update () {
+
+	}
+}

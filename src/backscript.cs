@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class BackScript : MonoBehaviour 
+{
+	
+   public BackScript ()
+   {
+   }
+	
+	
+	
+}
