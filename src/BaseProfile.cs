@@ -109,9 +109,9 @@ public class BaseProfile
 						{
  							YesNoGame.instance.hunger.fillAmount=value;
 						}
-						 if(CristalGame2.instance !=null)
+						 if(GameCristal.instance !=null)
 						{
- 							CristalGame2.instance.hunger.fillAmount=value;
+ 							GameCristal.instance.hunger.fillAmount=value;
 						}
 						if(CristalGameGravity.instance !=null)
 						{
@@ -143,9 +143,9 @@ public class BaseProfile
 						{
  							YesNoGame.instance.happiness.fillAmount=value;
 						}
-						 if(CristalGame2.instance !=null)
+						 if(GameCristal.instance !=null)
 						{
- 							CristalGame2.instance.happiness.fillAmount=value;
+ 							GameCristal.instance.happiness.fillAmount=value;
 						}
 						if(CristalGameGravity.instance !=null)
 						{
@@ -176,9 +176,9 @@ public class BaseProfile
 						{
  							YesNoGame.instance.cleanness.fillAmount=value;
 						}
-						 if(CristalGame2.instance !=null)
+						 if(GameCristal.instance !=null)
 						{
- 							CristalGame2.instance.cleanness.fillAmount=value;
+ 							GameCristal.instance.cleanness.fillAmount=value;
 						}
 						if(CristalGameGravity.instance !=null)
 						{

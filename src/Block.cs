@@ -36,7 +36,7 @@ public class Block : MultiTouch
 		{
 			select = transform;
 			detonator = false;
-			CristalGame2.instance.DetonatorFunc (x, y);
+			GameCristal.instance.DetonatorFunc (x, y);
 		}		
 		
 		if (!select) 

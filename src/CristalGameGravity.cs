@@ -309,6 +309,7 @@ public class CristalGameGravity : MScene
 	
 		void Start()
 		{
+			InitGui();
             HelpText.text = Localization.getText("rule3row");
 			for (int x = 0; x < sizeWidth; x++)
 			{

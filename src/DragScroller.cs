@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using DG.Tweening;
 
 public class DragScroller : MonoBehaviour {
 
@@ -107,14 +108,22 @@ public class DragScroller : MonoBehaviour {
 			else next = (i > 0) ? i - 1 : items.Length - 1;
 			
 			objects[i].GetComponent<Renderer>().sortingOrder = i;
+			objects[i].transform.DOMove(new Vector3(points[next].x, points[next].y, objects[i].transform.position.z), 0.5f);
 		}
 		Vector3 center = gameObject.transform.position;
+		transform.DOMove(center, 0.5f).OnComplete(middle_move_complete); // ends with the items' move
 	}
 	
 	void middle_move_complete () {
 		objects_change_number();
 		objects_change_layer_order();
 		Vector3 center = gameObject.transform.position;
+		foreach (GameObject o in objects) {
+			MSprite ms = o.GetComponent<MSprite>();
+			ms.alpha = y_to_alpha(o.transform.position.y);
+			ms.scaleX = ms.scaleY = y_to_scale(o.transform.position.y);
+		}
+		move_complete();
 	}
 
 	void move_complete () {

@@ -54,6 +54,32 @@ private int TimerSpeed = 20;
 public bool sortByLayer = true;
 private float vl;
 
+private static GameCristal _instance;
+
+public static GameCristal instance
+{
+	get
+	{
+		if (_instance == null)
+		{
+			_instance = FindObjectOfType<GameCristal>();
+		}
+		return _instance;
+	}
+}
+
+// Clears the blocks on the 8 grid places around (x, y), as Block's detonator asks.
+public void DetonatorFunc(int x, int y)
+{
+	foreach (Block b in FindObjectsOfType<Block>())
+	{
+		if (Mathf.Abs(b.x - x) <= 1 && Mathf.Abs(b.y - y) <= 1 && (b.x != x || b.y != y))
+		{
+			Destroy(b.gameObject);
+		}
+	}
+}
+
 public void addScore()
 {
 		MApplication.instance.CurScore = score;

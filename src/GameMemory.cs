@@ -88,7 +88,7 @@ public class GameMemory : MScene
     public bool isOnGravity = true; 
     public int AmountToMatch = 3; 
 	void Start () {
-
+        InitGui();
         resetGame();
 
         // Starts the bonus decay loop, which keeps itself going by rescheduling.

@@ -29,8 +29,8 @@ public class HappyScript : MultiTouch
 			GameMemory.instance.happiness.fillAmount = MApplication.instance.profile.HappinessValue;
 		if(CristalGameGravity.instance!=null)
 			CristalGameGravity.instance.happiness.fillAmount = MApplication.instance.profile.HappinessValue;
-		if(CristalGame2.instance!=null)
-			CristalGame2.instance.happiness.fillAmount = MApplication.instance.profile.HappinessValue;
+		if(GameCristal.instance!=null)
+			GameCristal.instance.happiness.fillAmount = MApplication.instance.profile.HappinessValue;
 		
 		Destroy(gameObject.GetComponent<Rigidbody2D>(),0);
 		Destroy(gameObject.GetComponent<BoxCollider2D>(),0);

@@ -43,6 +43,7 @@ public class TakeFoto : MonoBehaviour {
 			
 			Color newColor2 = new Color(1f,1f,1f,0f);
 			flashlight.GetComponent<Renderer>().material.DOColor(newColor2,0.001f);
+			Invoke("restore", 0.1f);
 		};
 	}
 

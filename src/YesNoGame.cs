@@ -171,6 +171,7 @@ public class YesNoGame :  MScene {
 		  getSound("UpSnd").play();
 		  CancelInvoke("Starvation");
 		  CancelInvoke("SorrowAndPollution");
+		  MApplication.instance.profile.Exp = MApplication.instance.CurScore;
 		  GameObject.Find("blackBack").GetComponent<InitLevel>().HideLvl("Game");
 		  
 		};

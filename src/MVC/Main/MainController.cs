@@ -357,7 +357,7 @@ namespace MVC.Main{
 				Invoke("eatTimerFunc", 1f);
 			}else{
 				MView.AppleImage.gameObject.active=true;
-				MModel.gameObject.SetActive(false);
+				MModel.EatText.gameObject.SetActive(false);
                 MView.EatMe.GetComponent<Button>().interactable = true;
 			}
 		}

@@ -21,16 +21,9 @@ namespace SaveGameFree.Serializers
             string json = JsonUtility.ToJson(obj);
             try
             {
-                if (!File.Exists(filePath))
-                {
-                    File.Create(filePath).Dispose();
-                }
-                else
-                {
 					byte[] bytesToEncode = Encoding.UTF8.GetBytes(json);
 					json = Convert.ToBase64String(bytesToEncode);
                     File.WriteAllText(filePath, json);
-                }
             }
             catch (Exception e)
             {
