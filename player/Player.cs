@@ -43,7 +43,11 @@ public class Player
 
 	public void Wait(float seconds)
 	{
-		for (int i = 0; i < Mathf.RoundToInt(seconds / Engine.step); i++) Engine.Frame();
+		for (int i = 0; i < Mathf.RoundToInt(seconds / Engine.step); i++)
+		{
+			WWW.WaitAll();
+			Engine.Frame();
+		}
 	}
 
 	/// <summary>An active object by name, or by its path from a root ("Panel/SoundBtn"); NAME#N is the Nth of that name.</summary>
@@ -71,7 +75,11 @@ public class Player
 		Button button = g != null ? g.GetComponent<Button>() : null;
 		if (button != null)
 		{
-			if (button.IsInteractable()) button.onClick.Invoke();
+			if (button.IsInteractable())
+			{
+				try { button.onClick.Invoke(); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
 			else Engine.Log("not interactable: " + name);
 			Engine.Frame();
 			return;

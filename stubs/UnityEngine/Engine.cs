@@ -56,15 +56,23 @@ namespace UnityEngine
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); doomed.Clear();
 			nextScene = null; quit = false; loading = false;
 			Time.Reset();
+			DG.Tweening.DOTween.Clear();
 			Application.loadedLevelName = "";
 			// A new run starts the game's own statics (instances, flags) afresh, as a new process would.
-			foreach (Type t in typeof(Engine).Assembly.GetTypes().Where(t => !t.Name.Contains("<") && !t.IsGenericTypeDefinition && (t.Namespace == null || !t.Namespace.StartsWith("UnityEngine") && !t.Namespace.StartsWith("DG"))))
+			if (initialStatics == null)
 			{
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral && !f.IsInitOnly))
-					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-				if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+				initialStatics = new Dictionary<FieldInfo, object>();
+				foreach (Type t in typeof(Engine).Assembly.GetTypes().Where(t => !t.Name.Contains("<") && !t.IsGenericTypeDefinition && (t.Namespace == null || !t.Namespace.StartsWith("UnityEngine") && !t.Namespace.StartsWith("DG"))))
+				{
+					System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral && !f.IsInitOnly))
+						initialStatics[f] = f.GetValue(null);
+				}
 			}
+			foreach (KeyValuePair<FieldInfo, object> f in initialStatics) f.Key.SetValue(null, f.Value);
 		}
+
+		static Dictionary<FieldInfo, object> initialStatics;
 
 		/// <summary>Loads the scene at once (as the first scene of a run).</summary>
 		public static void LoadScene(string name)
