@@ -80,9 +80,9 @@ public class Player
 				try { button.onClick.Invoke(); }
 				catch (Exception e) { Debug.LogException(e); }
 			}
-			else Engine.Log("not interactable: " + name);
-			Engine.Frame();
-			return;
+			else if (!Pointable(g)) Engine.Log("not interactable: " + name);
+			// A sprite button that also holds a UI Button (EatMe) gets the mouse messages of its collider too.
+			if (!Pointable(g)) { Engine.Frame(); return; }
 		}
 		if (g == null || !Pointable(g))
 		{
@@ -136,8 +136,9 @@ public class Player
 		SpriteRenderer sprite = g.GetComponent<SpriteRenderer>();
 		Renderer renderer = g.GetComponent<Renderer>();
 		Button button = g.GetComponent<Button>();
+		if (g.transform.localScale != Vector3.one) s += ", scale " + g.transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture);
 		if (mesh != null) s += ", text \"" + mesh.text + "\"";
-		if (text != null) s += ", text \"" + text.text + "\"";
+		if (text != null) s += ", text \"" + text.text + "\", colour " + text.color;
 		if (image != null) s += ", fillAmount " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture) + ", sprite " + (image.sprite != null ? image.sprite.name : "none") + ", colour " + image.color;
 		if (sprite != null) s += ", sprite " + (sprite.sprite != null ? sprite.sprite.name : "none") + ", colour " + sprite.color;
 		if (renderer != null && renderer.material.color != Color.white) s += ", material " + renderer.material.color;

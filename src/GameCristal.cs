@@ -116,7 +116,7 @@ public void addScore()
 				soundBtn.GetComponent<Image>().color = new UnityEngine.Color(1f, 1f, 1f, (MSound.volume == 0 ? 0.5f : 1f));
 				musicBtn.GetComponent<Image>().color = new UnityEngine.Color(1f, 1f, 1f, (MMusic.volume == 0 ? 0.5f : 1f));
 				
-				MApplication.instance.CurScore = (MApplication.instance.profile.Exp*1000)/150;
+				MApplication.instance.CurScore = (MApplication.instance.profile.Exp*1000+149)/150;  // rounded up, so leaving saves the same Exp back
 				Invoke("Starvation", 0.1f);
 				Invoke("SorrowAndPollution", 0.1f);
 

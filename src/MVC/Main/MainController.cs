@@ -158,7 +158,7 @@ namespace MVC.Main{
                ShowCodeMenu();
                 else
                 {
-                    Destroy(MView.CodeIcon, 0f);
+                    Destroy(MView.CodeIcon.gameObject, 0f);
                 }
             });
 			//выбор игр
