@@ -151,6 +151,7 @@ public class MoveCam : MonoBehaviour {
 			CameraZoom();
 		}
 		Mouse();
+		GetComponent<Camera>().orthographicSize = ortografic; // the zoom, applied
 		if (!move) {
 			Vector3 point = GetComponent<Camera>().WorldToViewportPoint (new Vector3(0f,0f,-10f));
 			

@@ -1,6 +1,7 @@
 // Stand-in for the engine's immediate-mode GUI (UnityEngine.GUI, GUILayout, GUIStyle), headless: each OnGUI pass
 // records what it draws as text lines in GUI.drawn; the player presses a drawn button by its label (GUI.Press).
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -8,11 +9,19 @@ namespace UnityEngine
 	{
 		/// <summary>What the last OnGUI pass drew, one line an item.</summary>
 		public static readonly List<string> drawn = new List<string>();
+		static readonly List<string> shown = new List<string>();
 		static string pressed, pressing;
 
 		/// <summary>The engine starts a pass: a press made since the last one applies to this one.</summary>
 		public static void BeginFrame()
 		{
+			// What the screen shows is printed when it changes from one pass to the next.
+			if (!drawn.SequenceEqual(shown))
+			{
+				shown.Clear();
+				shown.AddRange(drawn);
+				foreach (string d in drawn.DefaultIfEmpty("nothing")) Engine.Log("[gui] " + d);
+			}
 			drawn.Clear();
 			pressing = pressed;
 			pressed = null;
