@@ -142,6 +142,8 @@ public class Player
 		if (image != null) s += ", fillAmount " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture) + ", sprite " + (image.sprite != null ? image.sprite.name : "none") + ", colour " + image.color;
 		if (sprite != null) s += ", sprite " + (sprite.sprite != null ? sprite.sprite.name : "none") + ", colour " + sprite.color;
 		if (renderer != null && renderer.material.color != Color.white) s += ", material " + renderer.material.color;
+		if (renderer != null && (renderer.sortingOrder != 0 || renderer.sortingLayerName != "Default")) s += ", sorting " + renderer.sortingLayerName + " " + renderer.sortingOrder;
+		if (g.GetComponent<Camera>() != null) s += ", size " + g.GetComponent<Camera>().orthographicSize.ToString("0.##", CultureInfo.InvariantCulture);
 		if (button != null) s += ", interactable " + button.IsInteractable().ToString().ToLower();
 		Engine.Log(s);
 	}

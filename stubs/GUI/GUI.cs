@@ -1,5 +1,6 @@
 // Stand-in for the engine's immediate-mode GUI (UnityEngine.GUI, GUILayout, GUIStyle), headless: each OnGUI pass
-// records what it draws as text lines in GUI.drawn; the player presses a drawn button by its label (GUI.Press).
+// records what it draws as text lines in GUI.drawn, printed when they change; the player presses a drawn button by
+// its label (GUI.Press).
 using System.Collections.Generic;
 using System.Linq;
 
