@@ -98,11 +98,12 @@ public class Player
 	{
 		GameObject g = Find(name);
 		if (g == null || !Pointable(g)) { Engine.Log("no object to drag: " + name); return; }
-		Vector3 from = g.transform.position, to = new Vector3(x, y, from.z);
+		// The finger's path on the screen is fixed at the press, though the camera may move under it.
+		Vector3 from = g.transform.position, to = new Vector3(x, y, from.z), a = ScreenPoint(from), b = ScreenPoint(to);
 		Press(g, from);
 		for (int i = 1; i <= 5; i++)
 		{
-			Input.SetPointer(ScreenPoint(Vector3.Lerp(from, to, i / 5f)), true);
+			Input.SetPointer(Vector3.Lerp(a, b, i / 5f), true);
 			g.SendMessage("OnMouseDrag");
 			Engine.Frame();
 		}

@@ -211,8 +211,8 @@ public class GameTests
 		{
 			r.Do("wait 0.2", "tap InAppBtn", "wait 1.1", "tap buy15", "tap restore");
 			Assert.Contains("1000", Txt("NewsTxt1000"));
-			Assert.Contains("OnPurchaseFailed", Run.Find("AdminText").GetComponent<Text>().text);
-			Assert.Contains("Not supported on this platform", Run.Find("AdminText").GetComponent<Text>().text);
+			Assert.Contains("OnPurchaseFailed", SceneGame.view.AdminText.text);
+			Assert.Contains("Not supported on this platform", SceneGame.view.AdminText.text);
 			Assert.Equal(1, PlayerPrefs.GetInt("Diamonds"));
 			r.Do("tap close", "wait 1.1");
 			Assert.Equal(-20f, Y("InAppMenu"), 2);

@@ -17,7 +17,9 @@ public static partial class Scenes
 		Rigidbody2D happy = Common.Happy("Happy25", root).GetComponent<Rigidbody2D>();
 		happy.isKinematic = false;
 		happy.gravityScale = 0;
-		GameObject panel = Common.Menu(root, 6, 9).pp;
+		MenuScript menu = Common.Menu(root, 6, 9);
+		game.menu = menu.gameObject;
+		GameObject panel = menu.pp;
 		game.soundBtn = Build.Button("soundBtn", panel, 6, 11).gameObject;
 		game.musicBtn = Build.Button("musicBtn", panel, 6, 12.5f).gameObject;
 		game.soundBtn.Add<Image>();
