@@ -148,10 +148,15 @@ public class ExampleTests
 			Transform spawn = Run.Find("column").transform.GetChild(0);
 			Assert.True(Mathf.Abs(spawn.position.y + 2.6f) < 1e-4f && spawn.localScale.y == 1 || Mathf.Abs(spawn.position.y - 4.6f) < 1e-4f && spawn.localScale.y == -1);
 			float turn = Run.Find("hand").transform.eulerAngles.z;
-			printed = r.Do("wait 8");
+			// the first bonus that the frog meets kicks it up and spins it: bonusf1 (bonus2's sound) clockwise
+			string kick = null;
+			for (int i = 0; i < 300 && kick == null; i++) kick = r.Do("wait 0.03").FirstOrDefault(l => l.StartsWith("[sound] bonus"));
+			r.Do("wait 0.03");
+			Rigidbody2D body = Run.Find("frog").GetComponent<Rigidbody2D>();
+			Assert.True(body.velocity.y > 1);
+			Assert.Equal(kick.StartsWith("[sound] bonus2") ? -1 : 1, Math.Sign(body.angularVelocity));
 			Assert.NotEqual(turn, Run.Find("hand").transform.eulerAngles.z);
-			Assert.Contains(printed, l => l.StartsWith("[sound] bonus"));
-			Assert.NotEqual(0, Run.Find("frog").GetComponent<Rigidbody2D>().angularVelocity);
+			r.Do("wait 2");
 			Assert.NotNull(Run.Find("elem_f1"));
 			Assert.NotNull(Run.Find("bonusf2"));
 			r.Do("tap PauseBtn", "wait 0.1");
@@ -179,21 +184,25 @@ public class ExampleTests
 		using (Run r = new Run("Example"))
 		{
 			r.Do("wait 0.1");
-			Assert.Equal(new[] { 1f, 9f }, new[] { At("sky1").x, At("sky2").x });
+			// laid end to end from the view's left edge (-3 + 8 / 2), then moved 3 frames at 2 a second
+			Assert.Equal(1 - 0.2f, At("sky1").x, 3);
+			Assert.Equal(8, At("sky2").x - At("sky1").x, 3);
+			// a piece (8 wide) that a frame's move takes out of view (right edge past -3) jumps behind the other at once
 			string[] names = { "f1", "f2", "sky1", "sky2" };
+			float[] step = { 3 / 30f, 3 / 30f, 2 / 30f, 2 / 30f };
 			int jumps = 0;
 			for (int i = 0; i < 300; i++)
 			{
-				bool[] seen = names.Select(n => Run.Find(n).GetComponent<Renderer>().IsVisibleFrom(Camera.main)).ToArray();
 				float[] x = names.Select(n => At(n).x).ToArray();
 				r.Do("wait 0.03");
 				for (int k = 0; k < 4; k++)
 					if (At(names[k]).x > x[k])
 					{
 						jumps++;
-						Assert.False(seen[k]);
+						Assert.True(x[k] - step[k] + 4 <= -3 + 1e-3f);
 						Assert.Equal(At(names[k ^ 1]).x + 8, At(names[k]).x, 3);
 					}
+					else Assert.True(At(names[k]).x + 4 > -3 - 1e-3f);
 			}
 			Assert.Equal(5, jumps);
 			UnityEngine.Object.Destroy(Run.Find("frog"));

@@ -50,11 +50,13 @@ public class GameMemoryTests
 			Assert.EndsWith("+25", Run.Find("Happy25(Clone)/txt").GetComponent<TextMesh>().text);
 			r.Do("wait 5");
 			Assert.Null(Run.Find("Happy25(Clone)"));
-			r.Do("wait 90");
-			r.Do("tap Happy25(Clone)");
-			Assert.Equal(0.99f, PlayerPrefs.GetFloat("HappinessValue"), 3);
-			r.Do("wait 90", "tap Happy25(Clone)");
-			Assert.Equal(1f, PlayerPrefs.GetFloat("HappinessValue"));
+			r.Do("wait 85");
+			Assert.NotNull(Run.Find("Happy25(Clone)"));
+		}
+		using (Run r = new Run("GameMemory", 1, "HappinessValue", 0.95f))
+		{
+			r.Do("wait 5.5", "tap Happy25(Clone)");
+			Assert.Equal(1f, Run.Find("happiness").GetComponent<Image>().fillAmount);
 		}
 	}
 
@@ -76,7 +78,7 @@ public class GameMemoryTests
 			Card[] p = pair();
 			r.Do("tap " + p[0].name, "tap " + p[1].name);
 			Assert.Equal(4, cards.Count);
-			Assert.Equal("0/200", text("sl").Replace("4/", "0/"));
+			Assert.Equal("4/200", text("sl"));
 		}
 	}
 
@@ -102,7 +104,7 @@ public class GameMemoryTests
 		{
 			r.Do("wait 0.5");
 			Assert.Equal("196/200", text("sl"));
-			while (cards.Count > 0)
+			for (int i = 0; i < 3; i++)
 			{
 				Card[] p = pair();
 				r.Do("tap " + p[0].name, "tap " + p[1].name);

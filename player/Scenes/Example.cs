@@ -17,12 +17,18 @@ public static partial class Scenes
 	/// <summary>A sprite that MoveCam leaves to its own touch (tag Btn) rather than dragging the camera.</summary>
 	static GameObject Btn(GameObject g) { g.tag = "Btn"; return g; }
 
-	static void Align(string name, GameObject parent, float x, float y, MUIComponent.AligmentType type, float padX, bool units)
+	static MButton SmallButton(string name, GameObject parent, float x, float y)
+	{
+		return Btn(Build.Button(name, parent, x, y, 0.5f, 0.5f).gameObject).GetComponent<MButton>();
+	}
+
+	static GameObject Align(string name, GameObject parent, float x, float y, MUIComponent.AligmentType type, float padX, bool units)
 	{
 		MUIComponent c = Build.Sprite(name, parent, x, y).Add<MUIComponent>();
 		c.aligment = type;
 		c.aligmentPadding = new Vector2(padX, 0);
 		c.aligmentInUnits = units;
+		return c.gameObject;
 	}
 
 	public static void Example()
@@ -39,7 +45,7 @@ public static partial class Scenes
 		// UI pieces: alignment to each side (padding in hundredths, in units, none)
 		Align("alignLeft", root, 0, 1, MUIComponent.AligmentType.LEFT, 50, false);
 		Align("alignRight", root, 0, 1, MUIComponent.AligmentType.RIGHT, -0.5f, true);
-		Align("alignTop", root, -1, 0, MUIComponent.AligmentType.TOP, 0, false);
+		GameObject top = Align("alignTop", root, -1, 0, MUIComponent.AligmentType.TOP, 0, false);
 		Align("alignBottom", root, 2.5f, 0, MUIComponent.AligmentType.BOTTOM, 0, false);
 		Sprite[] frames = new Sprite[4];
 		for (int i = 0; i < 4; i++) frames[i] = Build.Blank("frame" + (i + 1), 1, 1);
@@ -56,8 +62,8 @@ public static partial class Scenes
 		carousel.gameObject.Add<BoxCollider2D>();
 		carousel.items = new Sprite[5];
 		for (int i = 0; i < 5; i++) carousel.items[i] = Build.Blank("item" + (i + 1), 1, 1);
-		carousel.leftarrow = Btn(Build.Button("leftArrow", root, -2, 1.5f, 0.5f, 0.5f).gameObject);
-		carousel.rightarrow = Btn(Build.Button("rightArrow", root, 2, 1.5f, 0.5f, 0.5f).gameObject);
+		carousel.leftarrow = SmallButton("leftArrow", root, -2, 1.5f).gameObject;
+		carousel.rightarrow = SmallButton("rightArrow", root, 2, 1.5f).gameObject;
 		GameObject card = Pic("card", null, 0, 0);
 		card.Add<MSprite>();
 		carousel.sprite = Build.Prefab(card);
@@ -85,9 +91,9 @@ public static partial class Scenes
 		fall.ElementExample = Build.Prefab(Build.Label("letter").gameObject);
 		matrix.mainElem = Build.Prefab(simbol);
 		TakeFoto photo = Build.Obj("photo", root).Add<TakeFoto>();
-		photo.photoBtn = Btn(Build.Button("photoBtn", root, -2.5f, -0.5f, 0.5f, 0.5f).gameObject).GetComponent<MButton>();
+		photo.photoBtn = SmallButton("photoBtn", root, -2.5f, -0.5f);
 		photo.rendToOff = new[] { Build.Label("ScreenshotManagerLabel", root, 0, -1).gameObject };
-		photo.objToOff = new[] { GameObject.Find("alignTop") };
+		photo.objToOff = new[] { top };
 		Build.Sound("photoSnd", root);
 		Build.Sprite("bomb", root, 2.5f, 2.5f, 0.5f, 0.5f).Add<AutoDestroy>();
 		Basics basics = root.Add<Basics>();
@@ -130,9 +136,10 @@ public static partial class Scenes
 		saw.Add<playerScript>();
 		Build.Sound("saw", root);
 		GameObject pause = Popups.Make<MPause>("pause");
-		Btn(Build.Button("PauseBtn", root, -2.5f, 3.5f, 0.5f, 0.5f).gameObject).GetComponent<MButton>().onClick = b => UnityEngine.Object.Instantiate(pause);
+		// what a game's pause button does, and a caller for ChangePolygon (nothing in the game calls it)
+		SmallButton("PauseBtn", root, -2.5f, 3.5f).onClick = b => UnityEngine.Object.Instantiate(pause);
 		Pic("shape", root, 2.5f, -3).Add<PolygonCollider2D>();
-		Btn(Build.Button("swapBtn", root, 1.5f, -3.5f, 0.5f, 0.5f).gameObject).GetComponent<MButton>().onClick = b => ChangePolygon.newPolygon("shape", "example/shape2");
+		SmallButton("swapBtn", root, 1.5f, -3.5f).onClick = b => ChangePolygon.newPolygon("shape", "example/shape2");
 
 		// scripts with nothing to show: one object each
 		foreach (Type t in new[] { typeof(NewGame), typeof(TriggerScript), typeof(BackScript), typeof(downScript), typeof(Test), typeof(KillScript),
