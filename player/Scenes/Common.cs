@@ -54,4 +54,12 @@ public static class Common
 		Build.Obj("sl", bar.gameObject, 0, y).Add<Text>();
 		return bar;
 	}
+
+	/// <summary>A sound or music button of the slide-out menu: a sprite button with an Image, as the games read both.</summary>
+	public static GameObject SoundButton(string name, GameObject panel, float y)
+	{
+		GameObject g = Build.Button(name, panel, 6, y).gameObject;
+		g.Add<Image>();
+		return g;
+	}
 }

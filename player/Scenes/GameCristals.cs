@@ -17,10 +17,8 @@ public static partial class Scenes
 		Build.Button("homeBtn", root, -6, -8.5f);
 		Build.Button("ynGame", root, 6, -8.5f);
 		GameObject panel = Common.Menu(root, 6, 9).pp;
-		game.soundBtn = Build.Button("soundBtn", panel, 6, 11).gameObject;
-		game.musicBtn = Build.Button("musicBtn", panel, 6, 12.5f).gameObject;
-		game.soundBtn.Add<Image>();
-		game.musicBtn.Add<Image>();
+		game.soundBtn = Common.SoundButton("soundBtn", panel, 11);
+		game.musicBtn = Common.SoundButton("musicBtn", panel, 12.5f);
 		game.pause = Popups.Make<MPause>("pause");
 		// a 4 × 3 grid of blocks at places (x, y), the detonator at (1, 1)
 		for (int x = 0; x < 4; x++)

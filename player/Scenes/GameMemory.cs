@@ -20,10 +20,8 @@ public static partial class Scenes
 		MenuScript menu = Common.Menu(root, 6, 9);
 		game.menu = menu.gameObject;
 		GameObject panel = menu.pp;
-		game.soundBtn = Build.Button("soundBtn", panel, 6, 11).gameObject;
-		game.musicBtn = Build.Button("musicBtn", panel, 6, 12.5f).gameObject;
-		game.soundBtn.Add<Image>();
-		game.musicBtn.Add<Image>();
+		game.soundBtn = Common.SoundButton("soundBtn", panel, 11);
+		game.musicBtn = Common.SoundButton("musicBtn", panel, 12.5f);
 		game.HomeBtn = Build.Button("homeBtn", root, -6, -8.5f);
 		game.PauseBtn = Build.Button("pauseBtn", root, -2, -8.5f);
 		game.CristalGame = Build.Button("cristalGame", root, 2, -8.5f);
