@@ -9,10 +9,8 @@ public static partial class Scenes
 {
 	public static void CristalGameGravity()
 	{
-		CristalGameGravity game = Root<CristalGameGravity>("CristalGameGravity", 10);
+		CristalGameGravity game = GameRoot<CristalGameGravity>("CristalGameGravity");
 		GameObject root = game.gameObject;
-		Build.BlackBack();
-		Common.MoodBars(game);
 		game.exp = Common.ExpBar(root, 7.5f);
 		// a trigger, so that a falling pick-up passes the gems instead of resting on a column
 		Common.Happy("happy", root).GetComponent<Collider2D>().isTrigger = true;

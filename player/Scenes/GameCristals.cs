@@ -7,10 +7,8 @@ public static partial class Scenes
 {
 	public static void GameCristals()
 	{
-		GameCristal game = Root<GameCristal>("GameCristal", 10);
+		GameCristal game = GameRoot<GameCristal>("GameCristal");
 		GameObject root = game.gameObject;
-		Build.BlackBack();
-		Common.MoodBars(game);
 		Common.Happy("happy", root);
 		Build.Obj("lvlTxt", root, -5, 7.5f).Add<Text>();
 		Build.Obj("sl", root, 0, 7.5f).Add<Text>();

@@ -8,10 +8,8 @@ public static partial class Scenes
 {
 	public static void GameMemory()
 	{
-		GameMemory game = Root<GameMemory>("GameMemory", 10);
+		GameMemory game = GameRoot<GameMemory>("GameMemory");
 		GameObject root = game.gameObject;
-		Build.BlackBack();
-		Common.MoodBars(game);
 		game.exp = Common.ExpBar(root, 9.5f);
 		// the script only turns gravity on in its clone, so the template is a still body
 		Rigidbody2D happy = Common.Happy("Happy25", root).GetComponent<Rigidbody2D>();

@@ -30,6 +30,15 @@ public static partial class Scenes
 		return scene;
 	}
 
+	/// <summary>A game's root: Root with the black cover and the mood bars.</summary>
+	static T GameRoot<T>(string name) where T : MScene
+	{
+		T scene = Root<T>(name, 10);
+		Build.BlackBack();
+		Common.MoodBars(scene);
+		return scene;
+	}
+
 	public static void Menu()
 	{
 		Menu menu = Root<Menu>("Menu", 10);

@@ -6,10 +6,8 @@ public static partial class Scenes
 {
 	public static void YesNoGame()
 	{
-		YesNoGame game = Root<YesNoGame>("YesNoGame", 10);
+		YesNoGame game = GameRoot<YesNoGame>("YesNoGame");
 		GameObject root = game.gameObject;
-		Build.BlackBack();
-		Common.MoodBars(game);
 		game.exp = Common.ExpBar(root, 7.5f);
 		Build.Label("score", root, 0, 6.5f);
 		Build.Button("homeBtn", root, -6.5f, 9);
