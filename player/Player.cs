@@ -16,7 +16,12 @@ public class Player
 		Scenes.Register();
 	}
 
-	public void Start(string scene) { Engine.LoadScene(scene); }
+	/// <summary>Loads the first scene and shows its first frames, as a device does before the first touch.</summary>
+	public void Start(string scene)
+	{
+		Engine.LoadScene(scene);
+		Wait(0.1f);
+	}
 
 	/// <summary>Runs one command line; false once the game or the commands quit.</summary>
 	public bool Run(string line)

@@ -61,7 +61,10 @@ public class ExampleTests
 	public void MoreGamesWarnsWhenTheServerIsDown()
 	{
 		using (Run r = new Run("MoreGames"))
-			Assert.Contains(r.Do("wait 0.5"), l => l.Contains("Warning: can't post: Connection refused"));
+		{
+			r.Do("wait 0.5");
+			Assert.Contains(r.output, l => l.Contains("Warning: can't post: Connection refused"));
+		}
 	}
 
 	[Fact]
@@ -69,8 +72,7 @@ public class ExampleTests
 	{
 		using (Run r = new Run("Example"))
 		{
-			List<string> printed = r.Do("wait 0.1");
-			Assert.Equal(new[] { "back1", "back2", "6" }, printed.Take(3));
+			Assert.Equal(new[] { "back1", "back2", "6" }, r.output.SkipWhile(l => l != "back1").Take(3));
 			Assert.Equal(3, Run.Find("sorted").GetComponent<Renderer>().sortingOrder);
 			Assert.Equal("main", Run.Find("upper").GetComponent<Renderer>().sortingLayerName);
 			r.Do("tap keyboard", "type hello", "wait 0.1");
@@ -140,7 +142,7 @@ public class ExampleTests
 	{
 		using (Run r = new Run("Example"))
 		{
-			List<string> printed = r.Do("wait 0.1");
+			List<string> printed = r.output;
 			Assert.Equal(new Vector3(-1.5f, -2), At("frog"));
 			Assert.Contains("[sound] hittestbot hittestbot volume 1", printed);
 			Assert.Contains("[sound] saw saw volume 1", printed);
@@ -183,7 +185,6 @@ public class ExampleTests
 	{
 		using (Run r = new Run("Example"))
 		{
-			r.Do("wait 0.1");
 			// laid end to end from the view's left edge (-3 + 8 / 2), then moved 3 frames at 2 a second
 			Assert.Equal(1 - 0.2f, At("sky1").x, 3);
 			Assert.Equal(8, At("sky2").x - At("sky1").x, 3);
