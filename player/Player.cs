@@ -151,6 +151,8 @@ public class Player
 		if (renderer != null && (renderer.sortingOrder != 0 || renderer.sortingLayerName != "Default")) s += ", sorting " + renderer.sortingLayerName + " " + renderer.sortingOrder;
 		if (g.GetComponent<Camera>() != null) s += ", size " + g.GetComponent<Camera>().orthographicSize.ToString("0.##", CultureInfo.InvariantCulture);
 		if (button != null) s += ", interactable " + button.IsInteractable().ToString().ToLower();
+		MButton mbutton = g.GetComponent<MButton>();
+		if (mbutton != null) s += ", enable " + mbutton.enable.ToString().ToLower();
 		Engine.Log(s);
 	}
 }
