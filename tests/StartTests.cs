@@ -16,6 +16,20 @@ public class StartTests
 		}
 	}
 
+	// Job 24: banner and interstitial at start, the interstitial shown once loaded, and requested again later.
+	[Fact]
+	public void AdsAreRequestedShownAndRequestedAgain()
+	{
+		using (Run r = new Run("Boot"))
+		{
+			Assert.Contains(r.output, l => l.StartsWith("[ad] banner") && l.Contains("loaded"));
+			r.Do("wait 5");
+			Assert.Single(r.output, l => l.StartsWith("[ad] interstitial") && l.EndsWith("shows"));
+			r.Do("wait 700");
+			Assert.Equal(2, r.output.Count(l => l.StartsWith("[ad] interstitial") && l.Contains("loaded")));
+		}
+	}
+
 	[Fact]
 	public void DummyLoadsTheSavedSceneOnceThenMenu()
 	{

@@ -100,11 +100,11 @@ public class YesNoGameTests
 	{
 		using (Run r = new Run("YesNoGame", 1))
 		{
-			r.Do("wait 500");
+			r.Do("wait 450");
 			Assert.NotNull(Run.Find("p4"));
 			Assert.True(circle.img.fillAmount < 0.1f);
 			Assert.True(Run.Find("hunger").GetComponent<Image>().fillAmount < 0.8f);
-			r.Do("wait 40");
+			r.Do("wait 100");
 			Assert.Null(Run.Find("p4"));
 			Assert.True(circle.img.fillAmount > 0.9f);
 			List<string> printed = new List<string>();

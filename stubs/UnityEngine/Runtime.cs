@@ -10,10 +10,12 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time { get; private set; }
+		// Sums are kept in double, as the engine does, so long runs do not drift.
+		static double gameTime, realTime;
+		public static float time { get { return (float)gameTime; } }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
+		public static float realtimeSinceStartup { get { return (float)realTime; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1;
 
@@ -21,11 +23,11 @@ namespace UnityEngine
 		{
 			unscaledDeltaTime = Engine.step;
 			deltaTime = Engine.step * timeScale;
-			time += deltaTime;
-			realtimeSinceStartup += unscaledDeltaTime;
+			gameTime += (double)Engine.step * timeScale;
+			realTime += Engine.step;
 			frameCount++;
 		}
-		internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1; }
+		internal static void Reset() { gameTime = realTime = 0; deltaTime = unscaledDeltaTime = 0; frameCount = 0; timeScale = 1; }
 	}
 
 	public enum KeyCode { None, Escape, Space, Return }
