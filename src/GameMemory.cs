@@ -141,7 +141,6 @@ public class GameMemory : MScene
         PauseBtn.onClick = delegate (MButton target)
         {
             getSound("UpSnd").play();
-            // showPause then overwrites this value with CurScore * 150 / 1000.
             MApplication.instance.profile.Exp = score;//сохраняем текущий опыт
             showPause();
 
@@ -579,8 +578,7 @@ public class GameMemory : MScene
             return;
         }
 
-        // Integer math: a CurScore of 100 gives 15, and 6 gives 0.
-        MApplication.instance.profile.Exp = MApplication.instance.CurScore * 150 / 1000;
+        MApplication.instance.profile.Exp = MApplication.instance.CurScore;
 
         GameObject obj = Instantiate(pause);
         MPause p = obj.GetComponent<MPause>();        

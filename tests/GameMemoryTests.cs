@@ -27,7 +27,9 @@ public class GameMemoryTests
 			Assert.True(p[0] == null && p[1] == null);
 			Assert.Equal(4, cards.Count);
 			Assert.Equal("4/200", text("sl"));
-			r.Do("tap homeBtn", "wait 1.1");
+			r.Do("tap pauseBtn");
+			Assert.Equal(4, PlayerPrefs.GetInt("Exp"));
+			r.Do("tap ResumeBtn", "tap homeBtn", "wait 1.1");
 			Assert.Equal("Game", Application.loadedLevelName);
 			Assert.Equal(4, PlayerPrefs.GetInt("Exp"));
 		}
