@@ -62,4 +62,19 @@ public static class Common
 		g.Add<Image>();
 		return g;
 	}
+
+	/// <summary>The row of home, pause, crystal and quiz buttons, the pause pop-up and the score pop-up template,
+	/// linked to the game's fields of those names.</summary>
+	public static void GameButtons(MScene game)
+	{
+		GameObject root = game.gameObject;
+		game.Set("HomeBtn", Build.Button("homeBtn", root, -6, -8.5f));
+		game.Set("PauseBtn", Build.Button("pauseBtn", root, -2, -8.5f));
+		game.Set("CristalGame", Build.Button("cristalGame", root, 2, -8.5f));
+		game.Set("YNGame", Build.Button("ynGame", root, 6, -8.5f));
+		game.Set("pause", Popups.Make<MPause>("pause"));
+		GameObject scoreUp = Build.Obj("scoreUp");
+		scoreUp.Add<SpriteRenderer>().sprite = Build.Blank("scoreUp", 0.5f, 0.5f);
+		game.Set("scoreUp", Build.Prefab(scoreUp));
+	}
 }

@@ -17,17 +17,10 @@ public static partial class Scenes
 		GameObject panel = Common.Menu(root, 6, 9).pp;
 		game.soundBtn = Common.SoundButton("soundBtn", panel, 11);
 		game.musicBtn = Common.SoundButton("musicBtn", panel, 12.5f);
-		game.HomeBtn = Build.Button("homeBtn", root, -6, -8.5f);
-		game.PauseBtn = Build.Button("pauseBtn", root, -2, -8.5f);
-		game.CristalGame = Build.Button("cristalGame", root, 2, -8.5f);
-		game.YNGame = Build.Button("ynGame", root, 6, -8.5f);
-		game.pause = Popups.Make<MPause>("pause");
+		Common.GameButtons(game);
 		game.lvlUpSound = Build.Sound("lvlUpSnd", root, 1).GetComponent<AudioSource>();
 		game.moveSound = Build.Sound("moveSnd", root).GetComponent<AudioSource>();
 		game.dieSoundSources = new[] { Build.Sound("dieSnd", root).GetComponent<AudioSource>() };
-		GameObject scoreUp = Build.Obj("scoreUp");
-		scoreUp.Add<SpriteRenderer>().sprite = Build.Blank("scoreUp", 0.5f, 0.5f);
-		game.scoreUp = Build.Prefab(scoreUp);
 
 		// the start button over the field, its text the rules
 		Button start = Build.Obj("startBtn", root, 0, -2).Add<Button>();

@@ -20,14 +20,7 @@ public static partial class Scenes
 		GameObject panel = menu.pp;
 		game.soundBtn = Common.SoundButton("soundBtn", panel, 11);
 		game.musicBtn = Common.SoundButton("musicBtn", panel, 12.5f);
-		game.HomeBtn = Build.Button("homeBtn", root, -6, -8.5f);
-		game.PauseBtn = Build.Button("pauseBtn", root, -2, -8.5f);
-		game.CristalGame = Build.Button("cristalGame", root, 2, -8.5f);
-		game.YNGame = Build.Button("ynGame", root, 6, -8.5f);
-		game.pause = Popups.Make<MPause>("pause");
-		GameObject scoreUp = Build.Obj("scoreUp");
-		scoreUp.Add<SpriteRenderer>().sprite = Build.Blank("scoreUp", 0.5f, 0.5f);
-		game.scoreUp = Build.Prefab(scoreUp);
+		Common.GameButtons(game);
 		game.Field = Build.Obj("Field", root);
 
 		// the card template: the pointer reaches it through its box; its back shows until it is picked
