@@ -547,7 +547,7 @@ public class CristalGameGravity : MScene
 		private void showPause()
 		{
 			if (MPause.shown) { return; }
-			MApplication.instance.profile.Exp = MApplication.instance.CurScore*150/1000;
+			MApplication.instance.profile.Exp = MApplication.instance.CurScore;
 			GameObject obj = Instantiate(pause) as GameObject;
 			MPause pauseScr = obj.GetComponent<MPause>();
 		}

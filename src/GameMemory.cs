@@ -428,9 +428,7 @@ public class GameMemory : MScene
                 Destroy(currentCard.gameObject, 0);
                 LastCard = null;
                 score += 4;
-                // Unless a level-up occurs, the bar keeps the vl from the previous setScore call;
-                // only the labels show the new score.
-                addScore();
+                setScore(score);
                 if (cards.Count == 0)
                 {
 

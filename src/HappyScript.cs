@@ -17,7 +17,7 @@ public class HappyScript : MultiTouch
 	
 	public override void OnMouseDown()
 	{
-		if(MApplication.instance.profile.HappinessValue<=0.9f)
+		if(MApplication.instance.profile.HappinessValue<=0.75f)
 		{
 			MApplication.instance.profile.HappinessValue += 0.25f;
 		}

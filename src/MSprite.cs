@@ -1,8 +1,10 @@
 /*
  * Position, size and alpha of the object's sprite as plain properties over its transform and
- * renderer. Sizes are in world units; an object without a renderer has size 0.
+ * renderer (alpha over its UI Image too, where it has one). Sizes are in world units; an object
+ * without a renderer has size 0.
  */
 using UnityEngine;
+using UnityEngine.UI;
 
 public class MSprite : MonoBehaviour
 {
@@ -61,7 +63,8 @@ public class MSprite : MonoBehaviour
 		get
 		{
 			SpriteRenderer sr = GetComponent<SpriteRenderer>();
-			return sr != null ? sr.color.a : 1;
+			Image img = GetComponent<Image>();
+			return sr != null ? sr.color.a : img != null ? img.color.a : 1;
 		}
 		set
 		{
@@ -71,6 +74,13 @@ public class MSprite : MonoBehaviour
 				Color c = sr.color;
 				c.a = value;
 				sr.color = c;
+			}
+			Image img = GetComponent<Image>();
+			if (img != null)
+			{
+				Color c = img.color;
+				c.a = value;
+				img.color = c;
 			}
 		}
 	}

@@ -46,6 +46,8 @@ public class CristalGameGravityTests
 			// up went to down's place, and falls back as the matched row rises
 			Assert.InRange(up.transform.position.y, from.y - 0.9f, from.y + 0.01f);
 			Assert.True(down.transform.position.y > 10);
+			run.Do("tap pauseBtn");
+			Assert.Equal(game.score, PlayerPrefs.GetInt("Exp"));
 		}
 	}
 

@@ -49,7 +49,7 @@ public class GameCristalsTests
 			r.Do("tap menu", "wait 1.2", "tap soundBtn");
 			Assert.True(Run.Find("soundBtn").transform.position.y < shut - 5);
 			Assert.Equal(0f, MSound.volume);
-			Assert.Equal(0.5f, Run.Find("soundBtn").GetComponent<SpriteRenderer>().color.a);
+			Assert.Equal(0.5f, Run.Find("soundBtn").GetComponent<Image>().color.a);
 			r.Do("tap menu", "wait 1.2", "tap musicBtn");
 			Assert.Equal(shut, Run.Find("soundBtn").transform.position.y, 3);
 			Assert.Equal(1f, MMusic.volume);

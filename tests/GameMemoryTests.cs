@@ -19,19 +19,20 @@ public class GameMemoryTests
 	[Fact]
 	public void MatchedPairGoesForFourExperienceSavedOnTheWayHome()
 	{
-		using (Run r = new Run("GameMemory"))
+		using (Run r = new Run("GameMemory", 1, "Exp", 8))
 		{
 			r.Do("wait 0.5");
 			Card[] p = pair();
 			r.Do("tap " + p[0].name, "tap " + p[1].name);
 			Assert.True(p[0] == null && p[1] == null);
 			Assert.Equal(4, cards.Count);
-			Assert.Equal("4/200", text("sl"));
+			Assert.Equal("12/200", text("sl"));
+			Assert.Equal(0.06f, Run.Find("exp").GetComponent<Image>().fillAmount, 3);
 			r.Do("tap pauseBtn");
-			Assert.Equal(4, PlayerPrefs.GetInt("Exp"));
+			Assert.Equal(12, PlayerPrefs.GetInt("Exp"));
 			r.Do("tap ResumeBtn", "tap homeBtn", "wait 1.1");
 			Assert.Equal("Game", Application.loadedLevelName);
-			Assert.Equal(4, PlayerPrefs.GetInt("Exp"));
+			Assert.Equal(12, PlayerPrefs.GetInt("Exp"));
 		}
 	}
 
@@ -55,10 +56,10 @@ public class GameMemoryTests
 			r.Do("wait 85");
 			Assert.NotNull(Run.Find("Happy25(Clone)"));
 		}
-		using (Run r = new Run("GameMemory", 1, "HappinessValue", 0.95f))
+		using (Run r = new Run("GameMemory", 1, "HappinessValue", 0.85f))
 		{
 			r.Do("wait 5.5", "tap Happy25(Clone)");
-			Assert.Equal(1f, Run.Find("happiness").GetComponent<Image>().fillAmount);
+			Assert.Equal(1f, PlayerPrefs.GetFloat("HappinessValue"));
 		}
 	}
 

@@ -178,6 +178,12 @@ public class GameTests
 			r.player.Start("Game");
 			r.Do("wait 0.2");
 			Assert.Equal(new Color(0, 1, 1), Run.Find("tail0").GetComponent<Image>().color);
+			r.Do("tap eyesBtn", "wait 1.1", "tap eyes3", "wait 1.1", "drag panelColorChanger -6.5 -5");
+			Color first = Run.Find("eyes_4").GetComponent<Image>().color;
+			r.Do("drag panelColorChanger -4.5 -5");
+			Assert.NotEqual(first, Run.Find("eyes_4").GetComponent<Image>().color);
+			r.Do("tap hideBtn", "wait 1.1", "tap hairBtn", "wait 1.1", "tap hair6", "wait 1.1", "tap hideBtn");
+			Assert.Equal(1f, PlayerPrefs.GetFloat("hair_G"));
 		}
 	}
 
@@ -216,6 +222,8 @@ public class GameTests
 			Assert.Equal(1, PlayerPrefs.GetInt("Diamonds"));
 			r.Do("tap close", "wait 1.1");
 			Assert.Equal(-20f, Y("InAppMenu"), 2);
+			r.Do("tap ynGame", "wait 1.5", "tap homeBtn", "wait 1.5", "tap InAppBtn", "wait 1.1", "tap buy75");
+			Assert.Contains("OnPurchaseFailed", SceneGame.view.AdminText.text);
 		}
 	}
 

@@ -42,6 +42,22 @@ namespace IAP
             {
                 SceneGame.controller.HideInAppMenu();
             });
+            FindBtn("buy15").onClick.AddListener(() =>
+            {
+                BuyProductID(pMoneyBuy15);
+            });
+            FindBtn("buy75").onClick.AddListener(() =>
+            {
+                BuyProductID(pMoneyBuy75);
+            });
+            FindBtn("buy225").onClick.AddListener(() =>
+            {
+                BuyProductID(pMoneyBuy225);
+            });
+            FindBtn("buy1000").onClick.AddListener(() =>
+            {
+                BuyProductID(pMoneyBuy1000);
+            });
             if (m_StoreController == null)
             {
                 InitializePurchasing();
@@ -87,23 +103,6 @@ namespace IAP
             });
 
             UnityPurchasing.Initialize(this, builder);
-
-            FindBtn("buy15").onClick.AddListener(() =>
-            {
-                BuyProductID(pMoneyBuy15);
-            });
-            FindBtn("buy75").onClick.AddListener(() =>
-            {
-                BuyProductID(pMoneyBuy75);
-            });
-            FindBtn("buy225").onClick.AddListener(() =>
-            {
-                BuyProductID(pMoneyBuy225);
-            });
-            FindBtn("buy1000").onClick.AddListener(() =>
-            {
-                BuyProductID(pMoneyBuy1000);
-            });
         }
 
         bool IsInitialized()
