@@ -55,11 +55,19 @@ public class Player
 		}
 	}
 
-	/// <summary>An active object by name, or by its path from a root ("Panel/SoundBtn"); NAME#N is the Nth of that name.</summary>
+	/// <summary>An active object by name, or by its path from a root ("Panel/SoundBtn"); NAME#N is the Nth of that name,
+	/// NAME#N/CHILD a child of the Nth.</summary>
 	public static GameObject Find(string name)
 	{
 		int hash = name.LastIndexOf('#');
-		if (hash > 0) return Engine.sceneObjects.Where(g => g.activeInHierarchy && g.name == name.Substring(0, hash)).ElementAtOrDefault(int.Parse(name.Substring(hash + 1)) - 1);
+		if (hash > 0)
+		{
+			string[] nth = name.Substring(hash + 1).Split(new[] { '/' }, 2);
+			GameObject g = Engine.sceneObjects.Where(o => o.activeInHierarchy && o.name == name.Substring(0, hash)).ElementAtOrDefault(int.Parse(nth[0]) - 1);
+			if (g == null || nth.Length == 1) return g;
+			Transform child = g.transform.Find(nth[1]);
+			return child != null ? child.gameObject : null;
+		}
 		return GameObject.Find(name) ?? Engine.sceneObjects.FirstOrDefault(g => g.activeInHierarchy && (Path(g) == name || Path(g).EndsWith("/" + name)));
 	}
 
@@ -142,7 +150,9 @@ public class Player
 		SpriteRenderer sprite = g.GetComponent<SpriteRenderer>();
 		Renderer renderer = g.GetComponent<Renderer>();
 		Button button = g.GetComponent<Button>();
-		if (g.transform.localScale != Vector3.one) s += ", scale " + g.transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture);
+		Vector3 scale = g.transform.localScale, turn = g.transform.eulerAngles;
+		if (scale != Vector3.one) s += ", scale " + scale.x.ToString("0.##", CultureInfo.InvariantCulture) + (scale.y != scale.x ? " " + scale.y.ToString("0.##", CultureInfo.InvariantCulture) : "");
+		if (turn != Vector3.zero) s += ", rotation " + string.Format(CultureInfo.InvariantCulture, "({0:0.#}, {1:0.#}, {2:0.#})", turn.x, turn.y, turn.z);
 		if (mesh != null) s += ", text \"" + mesh.text + "\"";
 		if (text != null) s += ", text \"" + text.text + "\", colour " + text.color;
 		if (image != null) s += ", fillAmount " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture) + ", sprite " + (image.sprite != null ? image.sprite.name : "none") + ", colour " + image.color;

@@ -169,7 +169,8 @@ public class GameTests
 	{
 		using (Run r = Home())
 		{
-			r.Do("wait 0.2", "tap tailBtn", "wait 1.1");
+			Assert.DoesNotContain(r.Do("wait 0.2", "tap Panel"), l => l.Contains("Exception"));
+			r.Do("tap tailBtn", "wait 1.1");
 			Assert.Equal(-5.5f, Run.Find("Panel").transform.position.x, 2);
 			r.Do("tap tail5", "wait 1.1", "tap panelColorChanger", "tap hideBtn");
 			Assert.Equal("tail5-0", Run.Find("tailBack").GetComponent<Image>().sprite.name);

@@ -1,4 +1,5 @@
-// Jobs 14 and 15: the pause, finish and level-finish pop-ups, and the sound toggle, through the quiz scene.
+// Jobs 14 and 15: the pause, finish and level-finish pop-ups, and the sound toggle, through the quiz scene; the sound
+// panel, through Example.
 using UnityEngine;
 using Xunit;
 
@@ -64,6 +65,21 @@ public class PopupTests
 			Assert.Equal(0.5f, Run.Find("soundBtn").GetComponent<UnityEngine.UI.Image>().color.a);
 			Assert.Equal(0, PlayerPrefs.GetFloat("soundVolume"));
 			Assert.DoesNotContain(r.Do("tap PauseBtn"), l => l.StartsWith("[sound]"));
+		}
+	}
+
+	[Fact]
+	public void SoundPanelMutesSetsVolumesAndCloses()
+	{
+		using (Run r = new Run("Example"))
+		{
+			r.Do("tap SoundBtn", "drag MusicSlider -3 4.5");
+			Assert.Equal(0.5f, Run.Find("SoundBtn").GetComponent<SpriteRenderer>().color.a);
+			Assert.Equal(0, PlayerPrefs.GetFloat("soundVolume"));
+			Assert.Equal(0, PlayerPrefs.GetFloat("musicVolume"));
+			Assert.Equal(0.5f, Run.Find("MusicBtn").GetComponent<SpriteRenderer>().color.a);
+			r.Do("tap CloseBtn");
+			Assert.Null(Run.Find("soundPanel"));
 		}
 	}
 }

@@ -63,6 +63,8 @@ public class StartTests
 			Assert.Equal(0.5f, PlayerPrefs.GetFloat("musicVolume"), 2);
 			Assert.Equal(0.5f, Run.Find("Music").GetComponent<AudioSource>().volume, 2);
 			Assert.Contains("[quit]", r.Do("key Escape"));
+			r.Do("tap PlayBtn", "wait 1.5");
+			Assert.Equal("Game", Application.loadedLevelName);
 		}
 	}
 
@@ -95,13 +97,14 @@ public class StartTests
 	[Fact]
 	public void LevelsPlayableUpToMaxLevelTileLoadsGameWithItsLevel()
 	{
-		using (Run r = new Run("Levels", 1, "maxLevel", 3))
+		using (Run r = new Run("Levels", 1, "maxLevel", 3, "level0", 3, "level1", 2, "level2", 1, "level3", 2))
 		{
 			r.Do("wait 0.5");
 			GameObject[] tiles = Engine.sceneObjects.Where(g => g.name == "tile(Clone)").ToArray();
 			Assert.Equal(16, tiles.Length);
 			Assert.Equal(new[] { "1", "2", "3", "4" }, tiles.Take(4).Select(t => t.GetComponentInChildren<TextMesh>().text));
 			Assert.Equal(new[] { true, true, true, false }, tiles.Take(4).Select(t => t.GetComponent<MButton>().enable));
+			Assert.Equal(new[] { 3, 2, 1 }, new[] { 1, 2, 3 }.Select(s => tiles.Count(t => t.transform.Find("star" + s).gameObject.activeSelf)));
 			Assert.DoesNotContain(r.Do("tap tile(Clone)#4", "wait 0.1"), l => l.StartsWith("["));
 			r.Do("tap tile(Clone)#2", "wait 0.1");
 			Assert.Equal("Game", Application.loadedLevelName);
@@ -127,18 +130,13 @@ public class StartTests
 		}
 	}
 
-	// MScene runs InitGui once, whether the script hides its Start (Menu) or not (Levels).
+	// MScene runs InitGui once where the script hides its Start (Menu).
 	[Fact]
 	public void InitGuiRunsOnce()
 	{
 		using (Run r = new Run("Menu"))
 		{
 			Assert.Single(r.Do("wait 11"), l => l.Contains("Menu.FindObj"));
-		}
-		using (Run r = new Run("Levels"))
-		{
-			r.Do("wait 0.5");
-			Assert.Equal(16, Engine.sceneObjects.Count(g => g.name == "tile(Clone)"));
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Stands in for the engine's scene files of the pieces that no game scene uses: Example (the UI pieces and the
+// Stands in for the engine's scene files of the pieces that no game scene uses: Example (the UI pieces, the sound panel and the
 // side-scroller pieces, each on an object with the names its code finds) and MoreGames (the cross-promotion list).
 using System;
 using UnityEngine;
@@ -140,6 +140,14 @@ public static partial class Scenes
 		SmallButton("PauseBtn", root, -2.5f, 3.5f).onClick = b => UnityEngine.Object.Instantiate(pause);
 		Pic("shape", root, 2.5f, -3).Add<PolygonCollider2D>();
 		SmallButton("swapBtn", root, 1.5f, -3.5f).onClick = b => ChangePolygon.newPolygon("shape", "example/shape2");
+
+		// the sound panel: mute buttons, volume sliders and close
+		MSoundPanel sounds = Build.Obj("soundPanel", root, 0, 5).Add<MSoundPanel>();
+		sounds.sbtn = SmallButton("SoundBtn", sounds.gameObject, -2.5f, 5);
+		sounds.mbtn = SmallButton("MusicBtn", sounds.gameObject, -2.5f, 4.5f);
+		sounds.closeBtn = SmallButton("CloseBtn", sounds.gameObject, 2.5f, 5.5f);
+		sounds.sslider = Btn(Build.Slider("SoundSlider", sounds.gameObject, 0, 5).gameObject).GetComponent<MSlider>();
+		sounds.mslider = Btn(Build.Slider("MusicSlider", sounds.gameObject, 0, 4.5f).gameObject).GetComponent<MSlider>();
 
 		// scripts with nothing to show: one object each
 		foreach (Type t in new[] { typeof(NewGame), typeof(TriggerScript), typeof(BackScript), typeof(downScript), typeof(Test), typeof(KillScript),

@@ -126,6 +126,7 @@ public static partial class Scenes
 		{
 			GameObject category = drag.MenuPanel[i] = Build.Obj(categories[i] + "Panel", panel, -11, 0);
 			category.SetActive(false);
+			if (i == 0) drag.curPanel = category;
 			HomeButton(categories[i] + "Btn", root, -7, -2 - i).onClick.AddListener(() => drag.logicFunc(category));
 			GameObject part = pony.transform.Find(parts[i]).gameObject;
 			for (int j = 0; j < 2; j++)

@@ -76,7 +76,7 @@ public static partial class Scenes
 		Build.Button("ResumeBtn", root, 6, 9);
 		MLevelButton tile = Build.Sprite("tile", root, 0, 0, 2, 2).Add<MLevelButton>();
 		Build.Label("number", tile.gameObject, 0, 0);
-		for (int i = 1; i <= 3; i++) Build.Sprite("star" + i, tile.gameObject, i * 0.5f - 1, -0.7f, 0.4f, 0.4f);
+		for (int i = 1; i <= 3; i++) Build.Sprite("star" + i, tile.gameObject, i * 0.5f - 1, -0.7f, 0.4f, 0.4f).SetActive(false);
 		levels.tile = tile.gameObject;
 	}
 }

@@ -84,7 +84,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { Engine.Log("[url] " + url); }
 	}
 
-	/// <summary>Kept in a JSON file that Path names (none: kept in memory only); each change is written through.</summary>
+	/// <summary>Kept in a JSON file that Path names (none: kept in memory only; an empty file: no prefs yet); each change is written through.</summary>
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, JsonElement> values = new Dictionary<string, JsonElement>();
@@ -96,7 +96,7 @@ namespace UnityEngine
 			set
 			{
 				file = value;
-				values = file != null && File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(file)) : new Dictionary<string, JsonElement>();
+				values = file != null && File.Exists(file) && new FileInfo(file).Length > 0 ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(file)) : new Dictionary<string, JsonElement>();
 			}
 		}
 
