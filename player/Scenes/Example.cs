@@ -1,5 +1,6 @@
-// Stands in for the engine's scene files of the pieces that no game scene uses: Example (the UI pieces, the sound panel and the
-// side-scroller pieces, each on an object with the names its code finds) and MoreGames (the cross-promotion list).
+// Stands in for the engine's scene files of the pieces that no game scene uses: Example (the UI pieces, the sound
+// panel and the side-scroller pieces, each on an object with the names its code finds) and MoreGames (the
+// cross-promotion list).
 using System;
 using UnityEngine;
 using UnityEngine.UI;
