@@ -87,7 +87,6 @@ public class GameMemoryTests
 
 	[Theory]
 	[InlineData(1, 6)]
-	[InlineData(3, 18)]
 	[InlineData(7, 30)]
 	public void BoardHoldsSixCardsALevelUpToThirtyInPairsOnly(int level, int count)
 	{

@@ -1,5 +1,6 @@
-// Jobs 14 and 15: the pause, finish and level-finish pop-ups, and the sound toggle, through the quiz scene; the sound
-// panel, through Example.
+// Jobs 14 and 15: the pause and level-finish pop-ups and the sound toggle, through the quiz scene; the finish, through
+// the pet home's hunger; the sound panel, through Example.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -39,12 +40,16 @@ public class PopupTests
 	[Fact]
 	public void FinishPopupsGoOnToGameOrBackToMenu()
 	{
-		using (Run r = new Run("YesNoGame"))
+		using (Run r = new Run("Game", 1, "HungerValue", 0.015f))
 		{
-			r.Do("wait 0.5");
-			Object.Instantiate(Object.FindObjectOfType<YesNoGame>().finish);
-			r.Do("wait 0.1", "tap ResumeBtn", "wait 0.1");
-			Assert.Equal("Game", Application.loadedLevelName);
+			r.Do("wait 0.5", "tap ResumeBtn", "wait 0.1");
+			Assert.Equal(2, r.output.Count(l => l == "[scene] Game"));
+			Assert.Null(Run.Find("finish(Clone)"));
+		}
+		using (Run r = new Run("Game", 1, "HungerValue", 0.015f))
+		{
+			r.Do("wait 0.5", "key Escape", "wait 0.1");
+			Assert.Equal("Menu", Application.loadedLevelName);
 		}
 		using (Run r = new Run("YesNoGame"))
 		{

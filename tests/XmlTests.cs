@@ -42,15 +42,7 @@ public class XmlTests
 		Assert.Empty(info.levels[1].items);
 		ItemInfo item = info.levels[0].items[0];
 		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, new[] { item.x, item.y, item.level, item.rows, item.cols });
-	}
-
-	[Fact]
-	public void AbsentAttributeParsesAsZero()
-	{
-		ItemInfo item = new ItemInfo();
-		item.Parse(doc("<item x=\"6\"/>").DocumentElement);
-
-		Assert.Equal(6, item.x);
-		Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { item.y, item.level, item.rows, item.cols });
+		item = info.levels[0].items[1];
+		Assert.Equal(new[] { 6, 0, 0, 0, 0 }, new[] { item.x, item.y, item.level, item.rows, item.cols });
 	}
 }
