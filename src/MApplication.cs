@@ -35,8 +35,6 @@ public class MApplication
 
 	private MApplication()
 	{
-		MSound.volume = profile.soundVolume;
-		MMusic.volume = profile.musicVolume;
 	}
 
 	public bool isLandscape

@@ -21,21 +21,17 @@ namespace GoogleMobileAds.Api
 	public class AdRequest
 	{
 		public const string TestDeviceSimulator = "SIMULATOR";
-		public readonly List<string> testDevices = new List<string>(), keywords = new List<string>();
-		public readonly Dictionary<string, string> extras = new Dictionary<string, string>();
-		public Gender gender;
-		public DateTime? birthday;
-		public bool? childDirected;
+		public readonly List<string> keywords = new List<string>();
 
 		public class Builder
 		{
 			readonly AdRequest request = new AdRequest();
-			public Builder AddTestDevice(string deviceId) { request.testDevices.Add(deviceId); return this; }
+			public Builder AddTestDevice(string deviceId) { return this; }
 			public Builder AddKeyword(string keyword) { request.keywords.Add(keyword); return this; }
-			public Builder SetGender(Gender gender) { request.gender = gender; return this; }
-			public Builder SetBirthday(DateTime birthday) { request.birthday = birthday; return this; }
-			public Builder TagForChildDirectedTreatment(bool tag) { request.childDirected = tag; return this; }
-			public Builder AddExtra(string key, string value) { request.extras[key] = value; return this; }
+			public Builder SetGender(Gender gender) { return this; }
+			public Builder SetBirthday(DateTime birthday) { return this; }
+			public Builder TagForChildDirectedTreatment(bool tag) { return this; }
+			public Builder AddExtra(string key, string value) { return this; }
 			public AdRequest Build() { return request; }
 		}
 	}

@@ -185,28 +185,19 @@ namespace DG.Tweening
 					drop(t);
 					continue;
 				}
-				try
+				if (!t.started)
 				{
-					if (!t.started)
-					{
-						t.started = true;
-						t.begin();
-					}
-					t.elapsed += deltaTime;
-					bool done = t.loops >= 0 && t.elapsed >= t.Duration();
-					t.seek(t.elapsed);
-					if (done)
-					{
-						drop(t);
-						if (t.onComplete != null)
-							t.onComplete();
-					}
+					t.started = true;
+					t.begin();
 				}
-				catch (Exception e)
+				t.elapsed += deltaTime;
+				bool done = t.loops >= 0 && t.elapsed >= t.Duration();
+				t.seek(t.elapsed);
+				if (done)
 				{
-					// as the library's safe mode: the tween goes, the game goes on
 					drop(t);
-					Debug.LogWarning("DOTween: a tween was dropped: " + e.Message);
+					if (t.onComplete != null)
+						t.onComplete();
 				}
 			}
 			running.AddRange(pending);

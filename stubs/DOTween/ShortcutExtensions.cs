@@ -1,5 +1,5 @@
-// Stand-in for DOTween's shortcut tweens (DG.Tweening.ShortcutExtensions): DO* on Transform, Material,
-// SpriteRenderer and UI Image, each a tween of one value through a getter and setter.
+// Stand-in for DOTween's shortcut tweens (DG.Tweening.ShortcutExtensions): DO* on Transform, Material
+// and UI Image, each a tween of one value through a getter and setter.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -85,24 +85,9 @@ namespace DG.Tweening
 			return fadeTo(m, () => m.color, c => m.color = c, endValue, duration);
 		}
 
-		public static Tweener DOColor(this SpriteRenderer r, Color endValue, float duration)
-		{
-			return colorTo(r, () => r.color, c => r.color = c, endValue, duration);
-		}
-
-		public static Tweener DOFade(this SpriteRenderer r, float endValue, float duration)
-		{
-			return fadeTo(r, () => r.color, c => r.color = c, endValue, duration);
-		}
-
 		public static Tweener DOColor(this Image i, Color endValue, float duration)
 		{
 			return colorTo(i, () => i.color, c => i.color = c, endValue, duration);
-		}
-
-		public static Tweener DOFade(this Image i, float endValue, float duration)
-		{
-			return fadeTo(i, () => i.color, c => i.color = c, endValue, duration);
 		}
 	}
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 		/// <summary>Degrees per second, counter-clockwise.</summary>
 		public float angularVelocity;
 		public float gravityScale = 1f;
-		public float mass = 1f;
 		/// <summary>A kinematic body moves by its velocity alone and is not pushed.</summary>
 		public bool isKinematic;
 		/// <summary>No rotation at all.</summary>
@@ -17,7 +16,6 @@ namespace UnityEngine
 		internal Vector2 force;
 		internal float torque;
 
-		public void AddForce(Vector2 f) { force += f; }
 		public void AddForceAtPosition(Vector2 f, Vector2 position)
 		{
 			force += f;
@@ -46,8 +44,6 @@ namespace UnityEngine
 				return new Bounds(new Vector3(p.x + c.x * k.x, p.y + c.y * k.y, p.z), new Vector3(Mathf.Abs(s.x * k.x), Mathf.Abs(s.y * k.y), 0f));
 			}
 		}
-
-		public bool OverlapPoint(Vector2 point) { return bounds.Contains(point); }
 
 		void Awake() { fitSprite(); }
 
@@ -116,22 +112,17 @@ namespace UnityEngine
 	/// <summary>What OnCollisionEnter2D/Stay2D/Exit2D receive: the other collider and its object.</summary>
 	public class Collision2D
 	{
-		public Collider2D collider, otherCollider;
-		public Rigidbody2D rigidbody, otherRigidbody;
-		public Vector2 relativeVelocity;
+		public Collider2D collider;
+		public Rigidbody2D rigidbody;
 
 		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
 		public float distance;
 
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 }

@@ -25,9 +25,8 @@ namespace UnityEngine
 			{
 				if (!b.isKinematic)
 				{
-					float m = b.mass > 0f ? b.mass : 1f;
-					b.velocity += (gravity * b.gravityScale + b.force / m) * deltaTime;
-					if (!b.fixedAngle) b.angularVelocity += b.torque / inertia(b, m) * Mathf.Rad2Deg * deltaTime;
+					b.velocity += (gravity * b.gravityScale + b.force) * deltaTime;
+					if (!b.fixedAngle) b.angularVelocity += b.torque / inertia(b) * Mathf.Rad2Deg * deltaTime;
 				}
 				b.force = Vector2.zero;
 				b.torque = 0f;
@@ -130,12 +129,7 @@ namespace UnityEngine
 			object arg = other;
 			if (!trigger)
 			{
-				Rigidbody2D rb = other.attachedRigidbody, own = to.attachedRigidbody;
-				arg = new Collision2D
-				{
-					collider = other, otherCollider = to, rigidbody = rb, otherRigidbody = own,
-					relativeVelocity = (rb != null ? rb.velocity : Vector2.zero) - (own != null ? own.velocity : Vector2.zero)
-				};
+				arg = new Collision2D { collider = other, rigidbody = other.attachedRigidbody };
 			}
 			GameObject go = to.gameObject;
 			go.SendMessage(message, arg);
@@ -159,7 +153,7 @@ namespace UnityEngine
 				Bounds b = c.bounds;
 				float near = 0f, far = distance;
 				if (!slab(origin.x, d.x, b.min.x, b.max.x, ref near, ref far) || !slab(origin.y, d.y, b.min.y, b.max.y, ref near, ref far)) continue;
-				hits.Add(new RaycastHit2D { collider = c, point = origin + d * near, distance = near });
+				hits.Add(new RaycastHit2D { collider = c, distance = near });
 			}
 			hits.Sort((p, q) => p.distance != q.distance ? p.distance.CompareTo(q.distance) : p.transform.position.z.CompareTo(q.transform.position.z));
 			return hits.ToArray();
@@ -197,12 +191,12 @@ namespace UnityEngine
 
 		static (Collider2D, Collider2D) key(Collider2D a, Collider2D b) { return a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a); }
 
-		/// <summary>A box's moment of inertia for forces off the centre.</summary>
-		static float inertia(Rigidbody2D b, float m)
+		/// <summary>A box's moment of inertia (unit mass) for forces off the centre.</summary>
+		static float inertia(Rigidbody2D b)
 		{
 			Collider2D c = b.GetComponent<Collider2D>();
 			Vector3 s = c != null ? c.bounds.size : Vector3.one;
-			return Mathf.Max(m * (s.x * s.x + s.y * s.y) / 12f, 1e-4f);
+			return Mathf.Max((s.x * s.x + s.y * s.y) / 12f, 1e-4f);
 		}
 	}
 }

@@ -8,10 +8,10 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum ProductType { Consumable }
+	public enum InitializationFailureReason { }
+	public enum PurchaseFailureReason { PaymentDeclined }
+	public enum PurchaseProcessingResult { Complete }
 
 	public interface IStoreListener
 	{

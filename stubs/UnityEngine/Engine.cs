@@ -14,7 +14,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour target;
 			public string method;
-			public float due, repeat;
+			public float due;
 		}
 
 		/// <summary>Scene builders by name; the player fills it. A builder makes the scene's objects.</summary>
@@ -109,8 +109,8 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToList())
 			{
 				if (!invokes.Contains(i)) continue;
-				if (i.repeat > 0) i.due += i.repeat; else invokes.Remove(i);
-				if (i.target == null) { invokes.Remove(i); continue; }
+				invokes.Remove(i);
+				if (i.target == null) continue;
 				if (Method(i.target.GetType(), i.method) == null)
 					Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
 				else
@@ -142,10 +142,7 @@ namespace UnityEngine
 			if (!more) { c.done = true; return; }
 			object y = c.routine.Current;
 			c.waiting = null;
-			if (y is WaitForSeconds) { float until = Time.time + ((WaitForSeconds)y).seconds; c.waiting = () => Time.time < until; }
-			else if (y is Coroutine) { Coroutine inner = (Coroutine)y; c.waiting = () => !inner.done; }
-			else if (y is IEnumerator) { Coroutine inner = StartCoroutine(c.owner, (IEnumerator)y); c.waiting = () => !inner.done; }
-			else if (y != null && y.GetType().GetProperty("isDone") != null)
+			if (y != null && y.GetType().GetProperty("isDone") != null)
 			{
 				PropertyInfo p = y.GetType().GetProperty("isDone");
 				c.waiting = () => !(bool)p.GetValue(y);

@@ -35,9 +35,6 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public float pixelsPerUnit { get; private set; }
 		/// <summary>Local bounds in world units, centred on the pivot.</summary>
 		public Bounds bounds { get; private set; }
 
@@ -46,7 +43,7 @@ namespace UnityEngine
 		{
 			Vector3 size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0);
 			Vector3 centre = new Vector3((0.5f - pivot.x) * size.x, (0.5f - pivot.y) * size.y, 0);
-			return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, bounds = new Bounds(centre, size), name = texture != null ? texture.name : "" };
+			return new Sprite { bounds = new Bounds(centre, size), name = texture != null ? texture.name : "" };
 		}
 	}
 
@@ -59,8 +56,6 @@ namespace UnityEngine
 		public int sortingOrder;
 
 		public Material material { get { return mat; } set { mat = value; } }
-		public Material sharedMaterial { get { return mat; } set { mat = value; } }
-		public bool isVisible { get { return gameObject.activeInHierarchy && enabled; } }
 
 		/// <summary>Local size before scale: a unit square unless a sprite gives one.</summary>
 		protected virtual Bounds localBounds { get { return new Bounds(Vector3.zero, new Vector3(1, 1, 0)); } }
@@ -82,7 +77,6 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 		protected override Bounds localBounds { get { return sprite != null ? sprite.bounds : new Bounds(Vector3.zero, Vector3.zero); } }
 	}
 
@@ -93,15 +87,13 @@ namespace UnityEngine
 		public float time = 5;
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { MiddleCenter }
 
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
-		public float characterSize = 1;
-		public TextAnchor anchor;
 	}
 
 	public class AudioClip : Object
@@ -113,23 +105,19 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop, mute, playOnAwake;
+		public bool loop;
 		float playingUntil = -1, startAt;
 
 		public bool isPlaying { get { return playingUntil >= 0 && (loop || Time.realtimeSinceStartup < playingUntil); } }
 
 		public void Play() { PlayDelayed(0); }
-		public void Play(ulong delay) { PlayDelayed(delay / 44100f); }
 		public void PlayDelayed(float delay)
 		{
 			startAt = Time.realtimeSinceStartup + delay;
 			playingUntil = startAt + (clip != null ? clip.length : 1);
 			Engine.Log("[sound] " + name + (clip != null ? " " + clip.name : "") + " volume " + volume.ToString("0.##") + (delay > 0 ? " after " + delay.ToString("0.##") + " s" : "") + (loop ? " loop" : ""));
 		}
-		public void PlayOneShot(AudioClip c) { Engine.Log("[sound] " + name + " " + c.name + " volume " + volume.ToString("0.##")); }
 		public void Stop() { playingUntil = -1; }
 		public void Pause() { Stop(); }
-
-		void Awake() { if (playOnAwake) Play(); }
 	}
 }

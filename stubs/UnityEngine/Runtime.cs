@@ -14,28 +14,23 @@ namespace UnityEngine
 		static double gameTime, realTime;
 		public static float time { get { return (float)gameTime; } }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get { return (float)realTime; } }
-		public static int frameCount { get; private set; }
 		public static float timeScale = 1;
 
 		internal static void Advance()
 		{
-			unscaledDeltaTime = Engine.step;
 			deltaTime = Engine.step * timeScale;
 			gameTime += (double)Engine.step * timeScale;
 			realTime += Engine.step;
-			frameCount++;
 		}
-		internal static void Reset() { gameTime = realTime = 0; deltaTime = unscaledDeltaTime = 0; frameCount = 0; timeScale = 1; }
+		internal static void Reset() { gameTime = realTime = 0; deltaTime = 0; timeScale = 1; }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
@@ -49,7 +44,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static Touch[] touches = new Touch[0];
 		public static int touchCount { get { return touches.Length; } }
-		public static bool multiTouchEnabled = true;
 
 		/// <summary>The player moves the pointer and holds or releases its button for the next frame.</summary>
 		public static void SetPointer(Vector3 screenPosition, bool buttonHeld) { mousePosition = screenPosition; held = buttonHeld; }
@@ -59,9 +53,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && held && !wasHeld; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !held && wasHeld; }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static Touch GetTouch(int index) { return touches[index]; }
 
 		internal static void EndFrame() { wasHeld = held; keys.Clear(); axes.Clear(); }
 	}
@@ -78,7 +70,6 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get; internal set; }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isMobilePlatform { get { return false; } }
 		public static void LoadLevel(string name) { Engine.RequestScene(name); }
 		public static void Quit() { Engine.Log("[quit]"); Engine.quit = true; }
 		public static void OpenURL(string url) { Engine.Log("[url] " + url); }
@@ -119,7 +110,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get; internal set; }
 	}
 
 	/// <summary>Reads Resources/PATH.* beside the program (the build copies src/Resources there); null when absent.</summary>
@@ -128,7 +118,6 @@ namespace UnityEngine
 		public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static Object Load(string path, Type type)
 		{
 			string dir = Path.GetDirectoryName(Path.Combine(root, path));
@@ -137,7 +126,7 @@ namespace UnityEngine
 			byte[] data = File.ReadAllBytes(file);
 			string name = Path.GetFileName(path);
 			if (type == typeof(TextAsset) || type == typeof(Object) && !file.EndsWith(".png"))
-				return new TextAsset { name = name, text = System.Text.Encoding.UTF8.GetString(data), bytes = data };
+				return new TextAsset { name = name, text = System.Text.Encoding.UTF8.GetString(data) };
 			Texture2D texture = new Texture2D(2, 2) { name = name };
 			texture.LoadImage(data);
 			if (type == typeof(Texture2D) || type == typeof(Texture)) return texture;
@@ -150,7 +139,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Engine.Log("Warning: " + message); }
 		public static void LogError(object message) { Engine.Log("Error: " + message); }
 		public static void LogException(Exception e) { Engine.Log("Exception: " + e); }
@@ -166,13 +154,9 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
-		public Color backgroundColor;
 
 		public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g != null ? g.GetComponent<Camera>() : null; } }
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 
 		public Vector3 ViewportToWorldPoint(Vector3 v)
 		{
