@@ -7,8 +7,8 @@ using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-	public enum AdPosition { Top, Bottom }
-	public enum Gender { Unknown, Male, Female }
+	public enum AdPosition { Bottom }
+	public enum Gender { Male }
 
 	public class AdSize
 	{
