@@ -278,7 +278,7 @@ public class CristalGameGravity : MScene
 			{
 				return true;
 			}
-			if( gems[i].GetComponent<Rigidbody2D>().velocity.y > 1)
+			if( Mathf.Abs(gems[i].GetComponent<Rigidbody2D>().velocity.y) > 1)
 			{
 				return true;
 			}
@@ -354,8 +354,8 @@ public class CristalGameGravity : MScene
 			int dm = PlayerPrefs.GetInt("Diamonds") + MApplication.instance.profile.LvlCharacter;
 			PlayerPrefs.SetInt("Diamonds", dm);
 			Debug.Log("UPLEVEL::adscore:: LvlCharacter::::::"+MApplication.instance.profile.LvlCharacter);
-			InitMaxScore();
 			score = subs;
+			InitMaxScore();
 			setScore(score);
 		}
 		   GameObject.Find("lvlTxt").GetComponent<Text>().text =Localization.getText("lvl") +" "+ MApplication.instance.profile.LvlCharacter;
@@ -507,8 +507,8 @@ public class CristalGameGravity : MScene
 					Debug.Log("UPLEVEL:::InitMaxScore::: LvlCharacter::::::"+MApplication.instance.profile.LvlCharacter);
 				   GameObject.Find("lvlTxt").GetComponent<Text>().text =Localization.getText("lvl") +" "+ MApplication.instance.profile.LvlCharacter;
 					score = subs;
-					setScore(score);
 					InitMaxScore();
+					setScore(score);
 				}
 				MApplication.instance.CurScore = score;
 			}

@@ -25,6 +25,7 @@ public class FPS : MonoBehaviour {
 	void fpss()
 	{
 		T.text = (1/Time.deltaTime).ToString("0.0") + " // " + fps.ToString("f2") ;
+		Invoke("fpss",updateInterval);
 	}
 	
 	void OnGUI()

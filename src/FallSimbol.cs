@@ -59,6 +59,7 @@ public class FallSimbol : MonoBehaviour {
 			if(mc.drags.Contains(drag))
 			mc.drags.Remove(drag);
 			drag= UnityEngine.Random.Range (-40,41);
+			while(mc.drags.Contains(drag)) drag= UnityEngine.Random.Range (-40,41);
 			if(!mc.drags.Contains(drag))
 			mc.drags.Add(drag);
 			transform.position=new Vector3(drag*0.3f,transform.position.y,transform.position.z);

@@ -90,6 +90,9 @@ public void addScore()
 			MApplication.instance.profile.LvlCharacter += 1;
 			int dm = PlayerPrefs.GetInt("Diamonds") + MApplication.instance.profile.LvlCharacter;
 			PlayerPrefs.SetInt("Diamonds", dm);
+			score -= (int)maxScore;
+			maxScore = Mathf.Pow(100, MApplication.instance.profile.LvlCharacter);
+			setScore(score);
 		}
 
 }

@@ -360,8 +360,8 @@ public class GameMemory : MScene
             Debug.Log("UPLEVEL:::InitMaxScore::: LvlCharacter::::::" + MApplication.instance.profile.LvlCharacter);
             GameObject.Find("lvlTxt").GetComponent<Text>().text = Localization.getText("lvl") + " " + MApplication.instance.profile.LvlCharacter;
             score = dltScr;
-            setScore(score);
             InitMaxScore();
+            setScore(score);
         }
         MApplication.instance.CurScore = score;
     }
@@ -496,9 +496,9 @@ public class GameMemory : MScene
             PlayerPrefs.SetInt("Diamonds", diamonds);
 
             Debug.Log("UPLEVEL::adscore:: LvlCharacter::::::" + MApplication.instance.profile.LvlCharacter);
+            score = dltScr;
             InitMaxScore();
 
-            score = dltScr;
             setScore(score);        
         }
 

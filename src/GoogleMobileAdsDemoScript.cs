@@ -83,6 +83,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		this.interstitial.AdLeftApplication += this.HandleInterstitialLeftApplication;
 		// Load an interstitial ad.
 		this.interstitial.LoadAd(this.createAdRequest());
+		CancelInvoke("showInterstitial");
 		Invoke("showInterstitial",5);
 	}
 	
@@ -146,6 +147,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
 		print("HandleInterstitialFailedToLoad event received with message: " + args.Message);
+		Invoke("againInter",10);
 	}
 	
 	public void HandleInterstitialOpened(object sender, EventArgs args)

@@ -83,6 +83,7 @@ public class MAnimatedSprite : MSprite {
 
 	public void play(int startFrame = 1, int endFrame=-1, bool once=false, Func complete = null) {
 		stop(false);
+		time = 0;
 		_startFrame = startFrame - 1;
 		_endFrame = endFrame > 0?endFrame-1:frames.Length - 1;
 		this.once = once;

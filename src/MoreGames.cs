@@ -81,7 +81,7 @@ public class MoreGames : MonoBehaviour
 		yield return www;
 		
 		if (www.error == null) {
-			icons.Add(url,www.texture);
+			icons[url] = www.texture;
 			if (icons.Count == iconURLs.Count){
 				errors += "\nIcon loaded: " + url;
 				IconsLoaded = true;

@@ -61,7 +61,7 @@ public class MoveCam : MonoBehaviour {
 	{	
 		if (!flagbtn) {				
 			MousePos = Camera.main.ScreenToWorldPoint(posit)-Camera.main.ScreenToWorldPoint(ClickPos);
-			Camera.main.transform.position -=  MousePos;
+			Camera.main.transform.position = CheckCam(Camera.main.transform.position - MousePos);
 			ClickPos = posit;
 		}
 		

@@ -58,6 +58,7 @@ public class TakeFoto : MonoBehaviour {
 			obj.SetActive(true);
 		Color newColor2 = new Color(1f,1f,1f,0f);
 		flashlight.GetComponent<Renderer>().material.DOColor(newColor2,0.3f);
+		Destroy(flashlight, 0.3f);
 	}
 
 	// Update is called once per frame

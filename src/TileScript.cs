@@ -97,7 +97,7 @@ public class TileScript : MSprite {
 				GetComponent<Renderer>().sortingOrder = originalSortingOrder;
 			}
 		} else {
-			GetComponent<Renderer>().sortingOrder += row+row+col;
+			GetComponent<Renderer>().sortingOrder = originalSortingOrder;
 			originalSortingOrder = GetComponent<Renderer>().sortingOrder;
 		}
 		

@@ -66,8 +66,8 @@ public class YesNoGame :  MScene {
 			Debug.Log ("UPLEVEL:::InitMaxScore::: LvlCharacter::::::" + MApplication.instance.profile.LvlCharacter);
 			GameObject.Find("lvlTxt").GetComponent<UnityEngine.UI.Text>().text = Localization.getText("lvl")+ " " + MApplication.instance.profile.LvlCharacter;
 			score = numb;
-			setScore(score);
 			InitMaxScore();
+			setScore(score);
 		}
 		
 		MApplication.instance.CurScore = score;	
@@ -84,8 +84,8 @@ public class YesNoGame :  MScene {
 			int allDiamonds = PlayerPrefs.GetInt ("Diamonds") + MApplication.instance.profile.LvlCharacter;
 			PlayerPrefs.SetInt ("Diamonds",allDiamonds);
 			Debug.Log ("UPLEVEL::adscore:: LvlCharacter::::::" + MApplication.instance.profile.LvlCharacter);
-			InitMaxScore();
 				score = numb;
+			InitMaxScore();
 				setScore(score);
 		}
 		

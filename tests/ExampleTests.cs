@@ -87,6 +87,14 @@ public class ExampleTests
 			Assert.NotNull(Run.Find("ScreenshotManagerLabel"));
 			Assert.Equal("frame4", Run.Find("animOnce").GetComponent<SpriteRenderer>().sprite.name);
 			Assert.False(Run.Find("animOnce").GetComponent<MAnimatedSprite>().playing);
+			MAnimatedSprite anim = Run.Find("animOnce").GetComponent<MAnimatedSprite>();
+			anim.play(1, 4, true);
+			r.Do("wait 0.2");
+			anim.play(1, 4, true);
+			Run.Find("TileScript").GetComponent<TileScript>().row = 1;
+			r.Do("wait 0.1");
+			Assert.Equal("frame2", anim.GetComponent<SpriteRenderer>().sprite.name);
+			Assert.Equal(0, Run.Find("TileScript").GetComponent<Renderer>().sortingOrder);
 			Vector3 a = At("cubeA"), s = At("seqTarget"), b = At("back1");
 			r.Do("wait 4.5");
 			Assert.True(Run.Find("animLoop").GetComponent<MAnimatedSprite>().playing);
@@ -174,6 +182,8 @@ public class ExampleTests
 			Assert.InRange(Camera.main.orthographicSize, 3.95f, 4.05f);
 			r.Do("drag elem_shade 0 -2.75");
 			Assert.Equal(new Vector3(-1.5f, 0, -10), At("Main Camera"));
+			r.Do("drag elem_shade 9 -2.75");
+			Assert.Equal(new Vector3(-7, 0, -10), At("Main Camera"));
 			r.Do("tap swapBtn");
 			Assert.Equal("shape2", Run.Find("shape").GetComponent<SpriteRenderer>().sprite.name);
 			Assert.Equal(new Vector3(2, 1), Run.Find("shape").GetComponent<PolygonCollider2D>().bounds.size);

@@ -66,4 +66,20 @@ public class GameCristalsTests
 			Assert.Equal(new[] { "block11", "block30", "block31", "block32" }, left);
 		}
 	}
+
+	// addScore has no caller in the game: a level passed is counted once, and the rest carries over
+	[Fact]
+	public void ScorePastTheMaximumLevelsUpOnce()
+	{
+		using (Run r = new Run("GameCristals"))
+		{
+			r.Do("wait 0.5");
+			GameCristal.instance.score = 105;
+			GameCristal.instance.addScore();
+			GameCristal.instance.addScore();
+			Assert.Equal(2, PlayerPrefs.GetInt("LvlCharacter"));
+			Assert.Equal(2, PlayerPrefs.GetInt("Diamonds"));
+			Assert.Equal("5/10000", Run.Find("sl").GetComponent<Text>().text);
+		}
+	}
 }

@@ -118,5 +118,18 @@ public class GameMemoryTests
 			Assert.Equal("8/300", text("sl"));
 			Assert.Equal(12, cards.Count);
 		}
+		// a large saved experience and a large gain climb one level for each threshold that they pass
+		using (Run r = new Run("GameMemory", 1, "Exp", 450))
+		{
+			r.Do("wait 0.5");
+			Assert.Equal("250/300", text("sl"));
+			Assert.Equal(2, PlayerPrefs.GetInt("Diamonds"));
+			GameMemory.instance.score = 696;
+			Card[] p = pair();
+			r.Do("tap " + p[0].name, "tap " + p[1].name);
+			Assert.Equal("Level 4", text("lvlTxt"));
+			Assert.Equal("0/500", text("sl"));
+			Assert.Equal(9, PlayerPrefs.GetInt("Diamonds"));
+		}
 	}
 }

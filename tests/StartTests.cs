@@ -1,5 +1,6 @@
 // Jobs 1–4 and 15 through the player's Boot, dummy, Menu, Settings and Levels scenes, then the rules under them.
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -25,8 +26,16 @@ public class StartTests
 			Assert.Contains(r.output, l => l.StartsWith("[ad] banner") && l.Contains("loaded"));
 			r.Do("wait 5");
 			Assert.Single(r.output, l => l.StartsWith("[ad] interstitial") && l.EndsWith("shows"));
+			// the next one fails to load (no ad unit), is requested again and shown
+			FieldInfo unit = typeof(GoogleMobileAdsDemoScript).GetField("INTERSTITIAL_ID", BindingFlags.NonPublic | BindingFlags.Instance);
+			GoogleMobileAdsDemoScript ads = Object.FindObjectOfType<GoogleMobileAdsDemoScript>();
+			unit.SetValue(ads, "");
 			r.Do("wait 700");
+			Assert.Contains("[ad] interstitial failed to load: no ad unit", r.output);
+			unit.SetValue(ads, "unexpected_platform");
+			r.Do("wait 15");
 			Assert.Equal(2, r.output.Count(l => l.StartsWith("[ad] interstitial") && l.Contains("loaded")));
+			Assert.Equal(2, r.output.Count(l => l.StartsWith("[ad] interstitial") && l.EndsWith("shows")));
 		}
 	}
 

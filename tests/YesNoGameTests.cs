@@ -93,6 +93,18 @@ public class YesNoGameTests
 			Assert.Equal(2, PlayerPrefs.GetInt("LvlCharacter"));
 			Assert.Equal(12, PlayerPrefs.GetInt("Diamonds"));
 		}
+		// a large saved experience and a large gain climb one level for each threshold that they pass
+		using (Run r = new Run("YesNoGame", 1, "Exp", 450))
+		{
+			r.Do("wait 0.1");
+			Assert.Equal("250/300", text("sl"));
+			Assert.Equal(2, PlayerPrefs.GetInt("Diamonds"));
+			YesNoGame.instance.score = 699;
+			answer(r, true);
+			Assert.Equal("Level 4", text("lvlTxt"));
+			Assert.Equal("0/500", text("sl"));
+			Assert.Equal(9, PlayerPrefs.GetInt("Diamonds"));
+		}
 	}
 
 	[Fact]

@@ -215,7 +215,7 @@ namespace MVC.Main
 				if(PlayerPrefs.HasKey(list[i]))
 					PlayerPrefs.SetFloat(list[i], (float)BB[i]);
 				else
-					PlayerPrefs.SetFloat(list[i],1f);
+					PlayerPrefs.SetFloat(list[i],(float)BB[i]);
 			}
 
 
