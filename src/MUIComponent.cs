@@ -93,26 +93,26 @@ public class MUIComponent : MSprite
 	{
 		if (!MApplication.instance.pause || onPopup)
 		{
-			if (float.IsInfinity(basePosition.y) || float.IsInfinity(basePosition.y))
+			if (float.IsInfinity(basePosition.x) || float.IsInfinity(basePosition.y))
 			{
 				basePosition = new Vector2(x, y);
 			}
 			// Negated vertical centre of the game area, or of the view area when centerAtGameArea
 			// is false, used as y by the centred alignments.
-			float num = 0f - ((!centerAtGameArea) ? MApplication.instance.worldViewArea.center.y : MApplication.instance.worldGameArea.center.y);
-			Rect rect = default(Rect);
+			float centeredY = -(!centerAtGameArea ? MApplication.instance.worldViewArea.center.y : MApplication.instance.worldGameArea.center.y);
+			Rect banner = new Rect();
 			// Converts the banner's screen size to world units: the world distance between screen
-			// (0,0) and (MBanner.width, MBanner.height) gives rect's size. rect.height is then
+			// (0,0) and (MBanner.width, MBanner.height) gives banner's size. banner.height is then
 			// added to bottom anchors so they sit above the banner.
-			Vector3 vector = Camera.main.ScreenToWorldPoint(new Vector3(0f, 0f));
-			Vector3 vector2 = Camera.main.ScreenToWorldPoint(new Vector3(MBanner.width, MBanner.height));
-			rect.Set(vector.x, vector.y, Mathf.Abs(vector2.x - vector.x), Mathf.Abs(vector2.y - vector.y));
+			Vector3 screenCorner = Camera.main.ScreenToWorldPoint(new Vector3(0f, 0f));
+			Vector3 bannerCorner = Camera.main.ScreenToWorldPoint(new Vector3(MBanner.width, MBanner.height));
+			banner.Set(screenCorner.x, screenCorner.y, Mathf.Abs(bannerCorner.x - screenCorner.x), Mathf.Abs(bannerCorner.y - screenCorner.y));
 			// Deep bottom corners sit beside the banner rather than above it, so they are kept
 			// only in landscape and only when the element fits in the side gap. For a view width
 			// of 10 and a banner width of 6, the gap is 2 on each side. An element with
 			// width_clear 1.5 and padding 80 needs 2.3, so it falls back. The fallback overwrites
 			// aligment, so it stays demoted on later resizes.
-			if (!MApplication.instance.isLandscape || width_clear + Mathf.Abs(aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1)) > (MApplication.instance.worldViewArea.width - rect.width) / 2f)
+			if (!MApplication.instance.isLandscape || width_clear + Mathf.Abs(aligmentPadding.x / (!aligmentInUnits ? 100 : 1)) > (MApplication.instance.worldViewArea.width - banner.width) / 2f)
 			{
 				if (aligment == AligmentType.BOTTOM_LEFT_DEEP)
 				{
@@ -123,106 +123,106 @@ public class MUIComponent : MSprite
 					aligment = AligmentType.BOTTOM_RIGHT;
 				}
 			}
-			Vector3 vector3;
+			Vector3 anchor;
 			// Every anchor is inset by half of width_clear or height_clear from the chosen
 			// boundary, then the scaled padding is added. NONE and unknown values leave x and y
 			// unchanged.
 			switch (aligment)
 			{
 			case AligmentType.LEFT:
-				vector3 = new Vector3(MApplication.instance.worldViewArea.x + width_clear * 0.5f, basePosition.y);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldViewArea.x + width_clear * 0.5f, basePosition.y);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.RIGHT:
-				vector3 = new Vector3(MApplication.instance.worldViewArea.xMax - width_clear * 0.5f, basePosition.y);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldViewArea.xMax - width_clear * 0.5f, basePosition.y);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.BOTTOM:
-				vector3 = new Vector3(basePosition.x, MApplication.instance.worldViewArea.y + rect.height + height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(basePosition.x, MApplication.instance.worldViewArea.y + banner.height + height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.TOP:
-				vector3 = new Vector3(basePosition.x, MApplication.instance.worldViewArea.yMax - height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(basePosition.x, MApplication.instance.worldViewArea.yMax - height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.CENTER:
 				// Horizontal centre is taken as world x 0, not the area's centre x.
-				vector3 = new Vector3(0f, num);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(0f, centeredY);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.LEFT_CENTER:
-				vector3 = new Vector3(MApplication.instance.worldViewArea.x + width_clear * 0.5f, num);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldViewArea.x + width_clear * 0.5f, centeredY);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.RIGHT_CENTER:
-				vector3 = new Vector3(MApplication.instance.worldViewArea.xMax - width_clear * 0.5f, num);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldViewArea.xMax - width_clear * 0.5f, centeredY);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.TOP_CENTER:
-				vector3 = new Vector3(0f, MApplication.instance.worldViewArea.yMax - height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(0f, MApplication.instance.worldViewArea.yMax - height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.BOTTOM_CENTER:
-				// Bottom anchors here add rect.height to clear the banner; the DEEP and
+				// Bottom anchors here add banner.height to clear the banner; the DEEP and
 				// BOTTOM_VIEWAREA cases omit it and reach the true bottom edge.
-				vector3 = new Vector3(0f, MApplication.instance.worldViewArea.y + rect.height + height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(0f, MApplication.instance.worldViewArea.y + banner.height + height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.BOTTOM_LEFT:
-				vector3 = new Vector3(MApplication.instance.worldViewArea.x + width_clear * 0.5f, MApplication.instance.worldViewArea.y + rect.height + height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldViewArea.x + width_clear * 0.5f, MApplication.instance.worldViewArea.y + banner.height + height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.BOTTOM_RIGHT:
-				vector3 = new Vector3(MApplication.instance.worldViewArea.xMax - width_clear * 0.5f, MApplication.instance.worldViewArea.y + rect.height + height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldViewArea.xMax - width_clear * 0.5f, MApplication.instance.worldViewArea.y + banner.height + height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.TOP_RIGHT:
-				vector3 = new Vector3(MApplication.instance.worldViewArea.xMax - width_clear * 0.5f, MApplication.instance.worldViewArea.yMax - height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldViewArea.xMax - width_clear * 0.5f, MApplication.instance.worldViewArea.yMax - height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.TOP_LEFT:
-				vector3 = new Vector3(MApplication.instance.worldViewArea.x + width_clear * 0.5f, MApplication.instance.worldViewArea.yMax - height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldViewArea.x + width_clear * 0.5f, MApplication.instance.worldViewArea.yMax - height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.BOTTOM_LEFT_DEEP:
-				vector3 = new Vector3(MApplication.instance.worldViewArea.x + width_clear * 0.5f, MApplication.instance.worldViewArea.y + height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldViewArea.x + width_clear * 0.5f, MApplication.instance.worldViewArea.y + height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.BOTTOM_RIGHT_DEEP:
-				vector3 = new Vector3(MApplication.instance.worldViewArea.xMax - width_clear * 0.5f, MApplication.instance.worldViewArea.y + height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldViewArea.xMax - width_clear * 0.5f, MApplication.instance.worldViewArea.y + height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.LEFT_GAMEAREA:
 				// The game-area cases anchor to worldGameArea's side edges instead of the view
 				// area's and keep the stored base y.
-				vector3 = new Vector3(MApplication.instance.worldGameArea.x + width_clear * 0.5f, basePosition.y);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldGameArea.x + width_clear * 0.5f, basePosition.y);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.RIGHT_GAMEAREA:
-				vector3 = new Vector3(MApplication.instance.worldGameArea.xMax - width_clear * 0.5f, basePosition.y);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(MApplication.instance.worldGameArea.xMax - width_clear * 0.5f, basePosition.y);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			case AligmentType.BOTTOM_VIEWAREA:
-				vector3 = new Vector3(basePosition.x, MApplication.instance.worldViewArea.y + height_clear * 0.5f);
-				x = vector3.x + aligmentPadding.x / (float)((!aligmentInUnits) ? 100 : 1);
-				y = vector3.y + aligmentPadding.y / (float)((!aligmentInUnits) ? 100 : 1);
+				anchor = new Vector3(basePosition.x, MApplication.instance.worldViewArea.y + height_clear * 0.5f);
+				x = anchor.x + aligmentPadding.x / (!aligmentInUnits ? 100 : 1);
+				y = anchor.y + aligmentPadding.y / (!aligmentInUnits ? 100 : 1);
 				break;
 			}
 		}
