@@ -168,7 +168,7 @@ public class CristalGameGravity : MScene
 					
 					gems[i].CreateGem();
 					
-					GameObject scUp = Instantiate(scoreUp) as GameObject;
+					GameObject scUp = Instantiate(scoreUp);
 					scUp.transform.position = gems[i].transform.position;
 					scUp.GetComponent<Renderer>().material.DOFade(0f, 2f).OnComplete(() => Destroy(scUp));
 					dieSoundSources[0].Play();
@@ -367,7 +367,7 @@ public class CristalGameGravity : MScene
 
         void AddHappy()
 			{
-				GameObject happy = Instantiate(GameObject.Find("happy")) as GameObject;
+				GameObject happy = Instantiate(GameObject.Find("happy"));
 				float x = UnityEngine.Random.Range (-3, 3);
 				happy.transform.position = new Vector3(x, 15, 0);
 				if (happy.GetComponent<Rigidbody2D> () != null) 
@@ -548,7 +548,7 @@ public class CristalGameGravity : MScene
 		{
 			if (MPause.shown) { return; }
 			MApplication.instance.profile.Exp = MApplication.instance.CurScore;
-			GameObject obj = Instantiate(pause) as GameObject;
+			GameObject obj = Instantiate(pause);
 			MPause pauseScr = obj.GetComponent<MPause>();
 		}
 		
@@ -556,7 +556,7 @@ public class CristalGameGravity : MScene
 		{
 			if (MFinish.shown) { return; }
 			MApplication.instance.profile.Exp = MApplication.instance.CurScore*150/1000;
-			GameObject obj = Instantiate(finish) as GameObject;
+			GameObject obj = Instantiate(finish);
 			MFinish finishScr = obj.GetComponent<MFinish>();
 			finishScr.label.text = text;
 		}

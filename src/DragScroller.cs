@@ -60,7 +60,7 @@ public class DragScroller : MonoBehaviour {
 	
 	void put_sprites_to_points () {
 		for (int i = 0; i < items.Length; i++) {
-			GameObject new_object = (GameObject)Instantiate(sprite);
+			GameObject new_object = Instantiate(sprite);
 			new_object.transform.parent = gameObject.transform;
 			new_object.GetComponent<SpriteRenderer>().sprite = items[i];
             new_object.transform.position = new Vector3(points[i].x,points[i].y,new_object.transform.position.z);

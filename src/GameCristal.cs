@@ -99,7 +99,7 @@ public void addScore()
 		
 		void AddHappy()
 			{
-				GameObject happy = Instantiate(GameObject.Find("happy")) as GameObject;
+				GameObject happy = Instantiate(GameObject.Find("happy"));
 				float x = UnityEngine.Random.Range (-3, 3);
 				happy.transform.position = new Vector3(x, 15, 0);
 				if (happy.GetComponent<Rigidbody2D> () != null) 
@@ -238,7 +238,7 @@ public void addScore()
 			if (MPause.shown) { return; }
 			MApplication.instance.profile.Exp = (MApplication.instance.CurScore * 150)/1000;
 
-			GameObject obj = Instantiate(pause) as GameObject;
+			GameObject obj = Instantiate(pause);
 			MPause pauseScr = obj.GetComponent<MPause>();
 		}
 		
@@ -247,7 +247,7 @@ public void addScore()
 		{
 			if (MFinish.shown) { return; }
 			MApplication.instance.profile.Exp = (MApplication.instance.CurScore * 150)/1000;
-			GameObject obj = Instantiate(finish) as GameObject;
+			GameObject obj = Instantiate(finish);
 			MFinish finishScr = obj.GetComponent<MFinish>();
 			finishScr.label.text = text;
 		}

@@ -381,7 +381,7 @@ public class GameMemory : MScene
                 if (cards[index].isMatched)
                 {
                     CardMatched++;
-                    GameObject scUp = (GameObject)Instantiate(scoreUp);
+                    GameObject scUp = Instantiate(scoreUp);
                     scUp.transform.position = cards[index].transform.position;
                     scUp.GetComponent<Renderer>().material.DOFade(0,2).OnComplete(() =>
                     {
@@ -512,7 +512,7 @@ public class GameMemory : MScene
     void AddHappy() //добавление счастья
     {
         
-        GameObject obl = (GameObject)Instantiate(GameObject.Find("Happy25")); // смайлик счастья
+        GameObject obl = Instantiate(GameObject.Find("Happy25")); // смайлик счастья
         float z =Random.Range(-3, 3); //может выпадать с X = от -3 до 2
         obl.transform.position = new Vector3(z, 15, 0); //выскакивает на Y = 15
 

@@ -26,7 +26,7 @@ public class LabelUpUi : MLabel
 		// shadow of its own.
 		if(gameObject.transform.parent == null ||gameObject.name != gameObject.transform.parent.name + "_shadow") 
 		{
-			sh = Instantiate(gameObject) as GameObject;
+			sh = Instantiate(gameObject);
 			sh.transform.parent = gameObject.transform;
 			sh.transform.localScale = gameObject.transform.localScale;
 			sh.name = name + "_shadow";

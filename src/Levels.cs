@@ -136,7 +136,7 @@ public class Levels : MScene
             for (int j = 0; j < cols; ++j)
             {
                 // Relies on btns being filled by showBtns in the same row-major order.
-                GameObject obj = (GameObject) btns[i * cols + j];
+                GameObject obj = btns[i * cols + j];
                 MButton btn = (MButton)obj.GetComponent(typeof(MButton));
                 btn.x = MApplication.instance.worldGameArea.x + wx * (j + 0.5f);
                 btn.y = Mathf.Abs(MApplication.instance.worldGameArea.yMin) - wy * (i + 0.5f) - topMargin + (MApplication.instance.useStars ? 0.05f : 0);

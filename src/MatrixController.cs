@@ -7,7 +7,7 @@ public class MatrixController : MonoBehaviour {
 	{	
 		for(int i=0;i<80;i++)
 		{
-			GameObject ggg=Instantiate(mainElem) as GameObject; 
+			GameObject ggg=Instantiate(mainElem); 
 			ggg.name=i.ToString()+"Matrix";
 			ggg.transform.parent=transform;
 		}

@@ -34,7 +34,7 @@ public class TapElemScript : MultiTouch {
 		PanelColor = SceneGame.view.panelColor;
 		FatherPanel = transform.parent.gameObject;
 
-		pos = (Vector2)Panel.transform.position;
+		pos = Panel.transform.position;
 		posPanel = Panel.GetComponent<DragScript>().pos;
 		
 		status = Panel.GetComponent<DragScript>().IsShowedPanel;

@@ -44,7 +44,7 @@ public class XMLNode : Hashtable
                 o = node[p[i]];
                 if (o is ArrayList)
                 {
-                    list = (XMLNodeList)(o as ArrayList);
+                    list = (XMLNodeList)o;
                     isList = true;
                 }
                 else

@@ -102,7 +102,7 @@ public class YesNoGame :  MScene {
 	
 	public void setScore (int scr) 
 	{
-		vl = UnityEngine.Mathf.InverseLerp((float)0,(float)deltaScore,(float)scr);
+		vl = UnityEngine.Mathf.InverseLerp(0,deltaScore,scr);
 		vl=vl>0.025f?vl:0.025f;
 		vl=vl<0.975f?vl:0.975f;
 		addScore();
@@ -119,10 +119,10 @@ public class YesNoGame :  MScene {
 			}
 			else
 			{
-				string NameImg = ("p"+curLifes).ToString();
+				string NameImg = "p"+curLifes;
 				if (UnityEngine.GameObject.Find(NameImg) != null) 
 				{
-				  GameObject.Find(NameImg).GetComponent<UnityEngine.UI.Image>().gameObject.SetActive(false); ;
+				  GameObject.Find(NameImg).GetComponent<UnityEngine.UI.Image>().gameObject.SetActive(false);
 				}
 
 
@@ -336,12 +336,12 @@ public class YesNoGame :  MScene {
 	void showPause () {
 		if (MPause.shown) return;
 		MApplication.instance.profile.Exp = MApplication.instance.CurScore;
-		GameObject o = Instantiate (pause) as GameObject;
+		GameObject o = Instantiate (pause);
 		MPause m = o.GetComponent<MPause> ();
 	}
 	
 	public void showFinishLvl () {
-		GameObject o = Instantiate (finishLvl) as GameObject;
+		GameObject o = Instantiate (finishLvl);
 		MFinishLvl m = o.GetComponent<MFinishLvl> ();
 		m.BackLvl.GetComponent<UnityEngine.SpriteRenderer>().sprite=UnityEngine.Resources.Load<UnityEngine.Sprite>("img/newart/scene"+(MApplication.instance.currentLevel+2).ToString());
 	}

@@ -19,7 +19,7 @@ public class changeElemScript : MonoBehaviour
 
     void createElement(int ind)
     {
-        GameObject child = Instantiate(prefabs[ind]) as GameObject;
+        GameObject child = Instantiate(prefabs[ind]);
 
         // Next(1, 3) returns only 1 or 2, so every spawn falls into one of the two cases.
         switch (azaza.Next(1, 3))

@@ -569,14 +569,14 @@ namespace MVC.Main{
 		//показать пазу
 		void showPause(){
 			if(MPause.shown || MFinish.shown ) return;
-			GameObject model = (GameObject) Instantiate(MView.pause);
+			GameObject model = Instantiate(MView.pause);
 			MPause m = model.GetComponent<MPause>();
 		}
 		
 		//показать итог
 		public void Complete() {
 			if(MFinish.shown || MPause.shown ) return;
-			GameObject model = (GameObject) Instantiate(MView.finish);
+			GameObject model = Instantiate(MView.finish);
 			MFinish m = model.GetComponent<MFinish>();
 			MApplication.instance.profile.HungerValue=1;
 			MApplication.instance.profile.HappinessValue=1;
