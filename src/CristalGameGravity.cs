@@ -524,14 +524,14 @@ public class CristalGameGravity : MScene
 
 		private void Starvation()
 		{
-			float curH = MApplication.instance.profile.HungerValue-0.01f; MApplication.instance.profile.HungerValue = curH;
+			MApplication.instance.profile.HungerValue -= 0.01f;
 			Invoke("Starvation", TimerSpeed);
 		}
 
 		private void SorrowAndPollution()
 		{
-			float curH = MApplication.instance.profile.HappinessValue-0.01f; MApplication.instance.profile.HappinessValue = curH;
-			float curC = MApplication.instance.profile.CleannessValue-0.01f; MApplication.instance.profile.CleannessValue = curC;
+			MApplication.instance.profile.HappinessValue -= 0.01f;
+			MApplication.instance.profile.CleannessValue -= 0.01f;
 
 			if((happiness.fillAmount <= 0.015f && cleanness.fillAmount > 0.015f)||
 				(cleanness.fillAmount <= 0.015f && happiness.fillAmount > 0.015f)) 
@@ -548,8 +548,7 @@ public class CristalGameGravity : MScene
 		{
 			if (MPause.shown) { return; }
 			MApplication.instance.profile.Exp = MApplication.instance.CurScore;
-			GameObject obj = Instantiate(pause);
-			MPause pauseScr = obj.GetComponent<MPause>();
+			Instantiate(pause);
 		}
 		
 		private void showFinish(string text)

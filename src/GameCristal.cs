@@ -202,14 +202,14 @@ public void addScore()
 
 		private void Starvation()
 		{
-			float curH = MApplication.instance.profile.HungerValue-0.01f; MApplication.instance.profile.HungerValue = curH;
+			MApplication.instance.profile.HungerValue -= 0.01f;
 			Invoke("Starvation", TimerSpeed);
 		}
 
 		private void SorrowAndPollution()
 		{
-			float curH = MApplication.instance.profile.HappinessValue-0.01f; MApplication.instance.profile.HappinessValue = curH;
-			float curC = MApplication.instance.profile.CleannessValue-0.01f; MApplication.instance.profile.CleannessValue = curC;
+			MApplication.instance.profile.HappinessValue -= 0.01f;
+			MApplication.instance.profile.CleannessValue -= 0.01f;
 			if((happiness.fillAmount <= 0.015f && cleanness.fillAmount > 0.015f)||(cleanness.fillAmount <= 0.015f && happiness.fillAmount > 0.015f)) {TimerSpeed = 15;}
 			else if(happiness.fillAmount <= 0.015f && cleanness.fillAmount <= 0.015f) {TimerSpeed = 10;}
 			else if(happiness.fillAmount > 0.015f && cleanness.fillAmount > 0.015f) {TimerSpeed = 20;}
@@ -238,8 +238,7 @@ public void addScore()
 			if (MPause.shown) { return; }
 			MApplication.instance.profile.Exp = (MApplication.instance.CurScore * 150)/1000;
 
-			GameObject obj = Instantiate(pause);
-			MPause pauseScr = obj.GetComponent<MPause>();
+			Instantiate(pause);
 		}
 		
 		//окно, в котором выводятся финальные результаты и т.д. 

@@ -578,8 +578,7 @@ public class GameMemory : MScene
 
         MApplication.instance.profile.Exp = MApplication.instance.CurScore;
 
-        GameObject obj = Instantiate(pause);
-        MPause p = obj.GetComponent<MPause>();        
+        Instantiate(pause);
     }
 
     private void showFinish(string text)

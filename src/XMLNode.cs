@@ -72,8 +72,7 @@ public class XMLNodeList : ArrayList
 
     public XMLNode Pop()
     {
-        XMLNode node = null;
-        node = (XMLNode)this[this.Count - 1];
+        XMLNode node = (XMLNode)this[this.Count - 1];
         this.Remove(node);
 
         return node;

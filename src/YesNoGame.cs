@@ -336,8 +336,7 @@ public class YesNoGame :  MScene {
 	void showPause () {
 		if (MPause.shown) return;
 		MApplication.instance.profile.Exp = MApplication.instance.CurScore;
-		GameObject o = Instantiate (pause);
-		MPause m = o.GetComponent<MPause> ();
+		Instantiate (pause);
 	}
 	
 	public void showFinishLvl () {

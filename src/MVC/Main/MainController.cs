@@ -569,15 +569,14 @@ namespace MVC.Main{
 		//показать пазу
 		void showPause(){
 			if(MPause.shown || MFinish.shown ) return;
-			GameObject model = Instantiate(MView.pause);
-			MPause m = model.GetComponent<MPause>();
+			Instantiate(MView.pause);
 		}
 		
 		//показать итог
 		public void Complete() {
 			if(MFinish.shown || MPause.shown ) return;
-			GameObject model = Instantiate(MView.finish);
-			MFinish m = model.GetComponent<MFinish>();
+			GameObject popup = Instantiate(MView.finish);
+			MFinish m = popup.GetComponent<MFinish>();
 			MApplication.instance.profile.HungerValue=1;
 			MApplication.instance.profile.HappinessValue=1;
 			MApplication.instance.profile.CleannessValue=1;
