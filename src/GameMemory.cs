@@ -512,13 +512,13 @@ public class GameMemory : MScene
     void AddHappy() //добавление счастья
     {
         
-        GameObject obl = Instantiate(GameObject.Find("Happy25")); // смайлик счастья
-        float z =Random.Range(-3, 3); //может выпадать с X = от -3 до 2
-        obl.transform.position = new Vector3(z, 15, 0); //выскакивает на Y = 15
+        GameObject happy = Instantiate(GameObject.Find("Happy25")); // смайлик счастья
+        float x =Random.Range(-3, 3); //может выпадать с X = от -3 до 2
+        happy.transform.position = new Vector3(x, 15, 0); //выскакивает на Y = 15
 
-        if (obl.GetComponent<Rigidbody2D>() != null) //появление смайлика
+        if (happy.GetComponent<Rigidbody2D>() != null) //появление смайлика
         {
-            obl.GetComponent<Rigidbody2D>().gravityScale = 1; //скорость его движения
+            happy.GetComponent<Rigidbody2D>().gravityScale = 1; //скорость его движения
         }
         // Reschedules itself every 90 seconds.
         Invoke("AddHappy", 90);

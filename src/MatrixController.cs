@@ -7,9 +7,9 @@ public class MatrixController : MonoBehaviour {
 	{	
 		for(int i=0;i<80;i++)
 		{
-			GameObject ggg=Instantiate(mainElem); 
-			ggg.name=i.ToString()+"Matrix";
-			ggg.transform.parent=transform;
+			GameObject elem=Instantiate(mainElem); 
+			elem.name=i.ToString()+"Matrix";
+			elem.transform.parent=transform;
 		}
 	}
 

@@ -9,7 +9,7 @@ public class MenuScript : MonoBehaviour {
 	private Vector3 pos,panelpos;
 	public GameObject pp;
 	public Transform dd;
-	private float YY;
+	private float shownY;
 	public float dist=5;
 	// Use this for initialization
 	void Start () {
@@ -21,7 +21,7 @@ public class MenuScript : MonoBehaviour {
 	{
 		pos=transform.position;
 		panelpos=pp.transform.position;
-		YY=dd.position.y;
+		shownY=dd.position.y;
 		dd.gameObject.active=false;
 		this.GetComponent<Button>().interactable=true;
 	}
@@ -47,9 +47,9 @@ public class MenuScript : MonoBehaviour {
 
 	void Show ()
 	{
-		pp.transform.DOMoveY(panelpos.y-pos.y+YY, 1);
+		pp.transform.DOMoveY(panelpos.y-pos.y+shownY, 1);
 
-		transform.DOMoveY(YY, 1).OnComplete(completeMove);
+		transform.DOMoveY(shownY, 1).OnComplete(completeMove);
 	}
 
 	void Hide()

@@ -5,40 +5,40 @@ using DG.Tweening;
 public class MoveBacks : MonoBehaviour {
 
 	public GameObject back1,back2;
-	private float xxx;
+	private float distance;
 	// Use this for initialization
 	void Start () {
 
-		Image[] ddd=transform.GetComponentsInChildren<Image>();
+		Image[] images=transform.GetComponentsInChildren<Image>();
 
-		foreach(Image item in ddd)
+		foreach(Image item in images)
 			Debug.Log(item.name);
 
 
 
-		xxx=back2.transform.position.x-back1.transform.position.x;
+		distance=back2.transform.position.x-back1.transform.position.x;
 
-		Debug.Log(xxx);
+		Debug.Log(distance);
 
 		MoveAndReturn(back1);
 		MoveAndMove(back2);
 	}
 
-	private void MoveAndReturn(GameObject gg)
+	private void MoveAndReturn(GameObject back)
 	{
 
-		gg.transform.DOMove(gg.transform.position+Vector3.left*xxx, 3).OnComplete(()=> 
-			{	gg.transform.position+=Vector3.right*2*xxx;
-				MoveAndMove(gg);
+		back.transform.DOMove(back.transform.position+Vector3.left*distance, 3).OnComplete(()=> 
+			{	back.transform.position+=Vector3.right*2*distance;
+				MoveAndMove(back);
 			});
 
 	}
 
-	private void MoveAndMove(GameObject gg)
+	private void MoveAndMove(GameObject back)
 	{
-		gg.transform.DOMove(gg.transform.position+Vector3.left*xxx, 3).OnComplete(()=> 
+		back.transform.DOMove(back.transform.position+Vector3.left*distance, 3).OnComplete(()=> 
 			{	
-				MoveAndReturn(gg);
+				MoveAndReturn(back);
 			});
 	}
 

@@ -47,9 +47,8 @@ public class ScrollingScript : MonoBehaviour
                 Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(MApplication.instance.viewArea.x, MApplication.instance.viewArea.y));
                 // The first part's centre sits half its MSprite width to the right of the anchor
                 // point.
-                float rightPoint = pos.x + backgroundPart[0].gameObject.GetComponent<MSprite>().width / 2;
-                float leftPoint = pos.y + backgroundPart[0].gameObject.GetComponent<MSprite>().height / 2;
-                backgroundPart[0].position = new Vector3(rightPoint, 0, 0);
+                float centerX = pos.x + backgroundPart[0].gameObject.GetComponent<MSprite>().width / 2;
+                backgroundPart[0].position = new Vector3(centerX, 0, 0);
                 Transform last = backgroundPart[0];
                 Vector3 lastPosition = last.transform.position;
                 Vector3 lastSize = (last.GetComponent<Renderer>().bounds.max - last.GetComponent<Renderer>().bounds.min);

@@ -9,12 +9,12 @@ public class changeElemScript : MonoBehaviour
 {
     public GameObject[] prefabs;
 
-    System.Random azaza = new System.Random();
+    System.Random rand = new System.Random();
 
 	void Start () 
     {
         // The upper bound is exclusive, so every prefab index can be chosen.
-        createElement(azaza.Next(0, prefabs.Length));
+        createElement(rand.Next(0, prefabs.Length));
 	}
 
     void createElement(int ind)
@@ -22,7 +22,7 @@ public class changeElemScript : MonoBehaviour
         GameObject child = Instantiate(prefabs[ind]);
 
         // Next(1, 3) returns only 1 or 2, so every spawn falls into one of the two cases.
-        switch (azaza.Next(1, 3))
+        switch (rand.Next(1, 3))
         {
             case 1:
                 child.transform.position = new Vector3(gameObject.transform.position.x, -2.6f, 0f);

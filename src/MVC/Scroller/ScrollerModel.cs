@@ -51,17 +51,17 @@ namespace MVC.Scroller
 		{
 			if(!NameUnlockItems.Contains(name))
 				NameUnlockItems.Add(name);
-			string rr=string.Empty;
+			string joined=string.Empty;
 			foreach(string item in NameUnlockItems)
-				rr=rr+item+",";
-			CurUnlockItems=rr;
+				joined=joined+item+",";
+			CurUnlockItems=joined;
 			Debug.Log("сохранил итемы: "+CurUnlockItems);
 		}
 
 		private void Awake ()
 		{
-			string[] hh= CurUnlockItems.Split(',');
-			foreach(string item in hh)
+			string[] savedItems= CurUnlockItems.Split(',');
+			foreach(string item in savedItems)
 				if(!NameUnlockItems.Contains(item))
 					NameUnlockItems.Add(item);
 		}
@@ -194,28 +194,28 @@ namespace MVC.Scroller
 			this.save ();
 		}
 
-		public void PPSet(string[] list, params object[] BB)
+		public void PPSet(string[] list, params object[] values)
 		{
 			for (int i =0;i< list.Length;i++)
-				if(BB[i].GetType()==typeof(string))
+				if(values[i].GetType()==typeof(string))
 				{
 					if(PlayerPrefs.HasKey(list[i]))
-						PlayerPrefs.SetString(list[i], (string)BB[i]);
+						PlayerPrefs.SetString(list[i], (string)values[i]);
 					else
 						PlayerPrefs.SetString(list[i],string.Empty);
-				}else  if(BB[i].GetType()==typeof(int))
+				}else  if(values[i].GetType()==typeof(int))
 				{
 					if(PlayerPrefs.HasKey(list[i]))
-						PlayerPrefs.SetInt(list[i], (int)BB[i]);
+						PlayerPrefs.SetInt(list[i], (int)values[i]);
 					else
 						PlayerPrefs.SetInt(list[i],1);
-				}else if(BB[i].GetType()==typeof(float))
+				}else if(values[i].GetType()==typeof(float))
 				{
-					Debug.Log(list[i]+": "+(float)BB[i]);
+					Debug.Log(list[i]+": "+(float)values[i]);
 					if(PlayerPrefs.HasKey(list[i]))
-						PlayerPrefs.SetFloat(list[i], (float)BB[i]);
+						PlayerPrefs.SetFloat(list[i], (float)values[i]);
 					else
-						PlayerPrefs.SetFloat(list[i],(float)BB[i]);
+						PlayerPrefs.SetFloat(list[i],(float)values[i]);
 				}
 
 
