@@ -35,7 +35,7 @@ public class circleGame : MonoBehaviour {
 		colorMass[6] = new Color(0.74117647059f, 0.12156862745f, 255f);
 
 		// Expects scene objects named "i0" to "i13", one for each slot of parts.
-		for (int i = 0; i < 14; i++) {
+		for (int i = 0; i < parts.Length; i++) {
 			parts [i] = GameObject.Find ("i" + i);
 		}
 		// Restart raises this at once, so the first round plays at level 11.
@@ -49,7 +49,7 @@ public class circleGame : MonoBehaviour {
 		this.id = 13;
 		// The index picks the image colour and also the "color"+index localisation key, so the
 		// colour table and the text keys must stay in the same order.
-		this.index = UnityEngine.Random.Range(0, 7);
+		this.index = UnityEngine.Random.Range(0, colorMass.Length);
 		this.col = colorMass [this.index];
 		this.img.fillAmount = 1f;
 		this.img.color = colorMass [this.index];
@@ -63,7 +63,7 @@ public class circleGame : MonoBehaviour {
 			GameObject.Find ("color").GetComponent<Text> ().color = colorMass [4];
 			break;
 		case 1:
-			int n = UnityEngine.Random.Range(0, 7);
+			int n = UnityEngine.Random.Range(0, colorMass.Length);
 			this.trueAnswer = false;
 			if (this.index == n) {
 				this.trueAnswer = true;
