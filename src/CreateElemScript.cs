@@ -72,7 +72,6 @@ public class CreateElemScript : MonoBehaviour {
 								Destroy (t.gameObject);
 							}
 						}
-						System.Random rand = new System.Random();
 						createElement (firstChild.name);
 						createBonus (firstChild.name);
 						Transform lastchild = backgroundPart.LastOrDefault ();

@@ -20,11 +20,11 @@ public class MSortingLayer : MonoBehaviour
     {
         if (!this.once)
         {
-            if (base.GetComponent<Renderer>() != null)
+            if (GetComponent<Renderer>() != null)
             {
-                base.GetComponent<Renderer>().sortingLayerID = this.layerID;
-                base.GetComponent<Renderer>().sortingOrder = this.orderInLayer;
-                this.layerNameByID = base.GetComponent<Renderer>().sortingLayerName;
+                GetComponent<Renderer>().sortingLayerID = this.layerID;
+                GetComponent<Renderer>().sortingOrder = this.orderInLayer;
+                this.layerNameByID = GetComponent<Renderer>().sortingLayerName;
             }
             // This is set even when there is no renderer, so it is not tried again until reSort.
             this.once = true;
