@@ -1,4 +1,4 @@
-// Job 19: gravity crystals: the grid falls into place, a swipe swaps neighbours, three of a type in a line score
+// The gravity crystals game: the grid falls into place, a swipe swaps neighbours, three of a type in a line score
 // count × bonus and fall in anew, level-up carries the rest over.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
-// Jobs 23, 25 and 26 through the player's MoreGames and Example scenes, then the rules under them: the carousel's
-// wrap, alignment padding, looping pieces that jump only out of view.
+// More games, the UI pieces and the side-scroller pieces through the player's MoreGames and Example scenes, then
+// the rules under them: the carousel's wrap, alignment padding, looping pieces that jump only out of view.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

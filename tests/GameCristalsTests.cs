@@ -1,4 +1,4 @@
-// Job 20 through the player's GameCristals scene, then the rules under it: the sound buttons and the detonator.
+// The crystals scene through the player's GameCristals scene, then the rules under it: the sound buttons and the detonator.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

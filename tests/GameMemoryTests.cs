@@ -1,4 +1,4 @@
-// Jobs 18 and 9 through the player's GameMemory scene: pairs of cards by level, matched pairs go for 4 experience,
+// The memory game through the player's GameMemory scene: pairs of cards by level, matched pairs go for 4 experience,
 // unequal picks turn back, an empty board is dealt again; the happiness pick-up.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,5 @@
-// Jobs 5–8, 13 and 16 (the pet home) and 10–12 (dressing, shop, admin) through the player's Game scene, then the rules.
+// The pet home (start, feeding, cleaning, mood, scene changes, panels) and dressing, shop and admin through the
+// player's Game scene, then the rules.
 using System.Linq;
 using IAP;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 14 and 15: the pause and level-finish pop-ups and the sound toggle, through the quiz scene; the finish, through
+// The pause and level-finish pop-ups and the sound toggle, through the quiz scene; the finish, through
 // the pet home's hunger; the sound panel, through Example.
 using System.Linq;
 using UnityEngine;

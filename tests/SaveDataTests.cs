@@ -1,4 +1,4 @@
-// Job 21: the save-data serializers write an object to a file and read it back.
+// The save-data serializers write an object to a file and read it back.
 using System;
 using System.Collections.Generic;
 using System.IO;

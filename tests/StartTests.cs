@@ -1,4 +1,5 @@
-// Jobs 1–4 and 15 through the player's Boot, dummy, Menu, Settings and Levels scenes, then the rules under them.
+// The start, menu, settings, level select and sound toggles through the player's Boot, dummy, Menu, Settings and
+// Levels scenes, then the rules under them.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -17,7 +18,7 @@ public class StartTests
 		}
 	}
 
-	// Job 24: banner and interstitial at start, the interstitial shown once loaded, and requested again later.
+	// Ads: banner and interstitial at start, the interstitial shown once loaded, and requested again later.
 	[Fact]
 	public void AdsAreRequestedShownAndRequestedAgain()
 	{

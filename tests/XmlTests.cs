@@ -1,4 +1,4 @@
-// Job 22: XML data: XMLNode path look-ups, and the level documents parsed by ItemInfo, LevelInfo, LevelsInfo.
+// XML data: XMLNode path look-ups, and the level documents parsed by ItemInfo, LevelInfo, LevelsInfo.
 using System.Xml;
 using Xunit;
 

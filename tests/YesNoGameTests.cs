@@ -1,4 +1,4 @@
-// Job 17: the yes/no colour quiz (YesNoGame, circleGame, TapScript) through the player's scene.
+// The yes/no colour quiz (YesNoGame, circleGame, TapScript) through the player's scene.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
