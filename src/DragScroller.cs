@@ -117,7 +117,6 @@ public class DragScroller : MonoBehaviour {
 	void middle_move_complete () {
 		objects_change_number();
 		objects_change_layer_order();
-		Vector3 center = gameObject.transform.position;
 		foreach (GameObject o in objects) {
 			MSprite ms = o.GetComponent<MSprite>();
 			ms.alpha = y_to_alpha(o.transform.position.y);

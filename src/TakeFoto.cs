@@ -35,14 +35,14 @@ public class TakeFoto : MonoBehaviour {
 			Texture2D _whitePixel = new Texture2D(1, 1);
 			_whitePixel.SetPixel(0, 0, Color.white);
 			_whitePixel.Apply();
-			SpriteRenderer obj2 = new GameObject().AddComponent<SpriteRenderer>();
-			obj2.sprite = Sprite.Create(_whitePixel, new Rect(0, 0, 1, 1),new Vector2(0.5f, 0.5f), 0.025f);
-			obj2.sortingLayerName = "main";
-			obj2.sortingOrder = 100;
-			flashlight = obj2.gameObject;
+			SpriteRenderer flash = new GameObject().AddComponent<SpriteRenderer>();
+			flash.sprite = Sprite.Create(_whitePixel, new Rect(0, 0, 1, 1),new Vector2(0.5f, 0.5f), 0.025f);
+			flash.sortingLayerName = "main";
+			flash.sortingOrder = 100;
+			flashlight = flash.gameObject;
 			
-			Color newColor2 = new Color(1f,1f,1f,0f);
-			flashlight.GetComponent<Renderer>().material.DOColor(newColor2,0.001f);
+			Color transparent = new Color(1f,1f,1f,0f);
+			flashlight.GetComponent<Renderer>().material.DOColor(transparent,0.001f);
 			Invoke("restore", 0.1f);
 		};
 	}
@@ -56,8 +56,8 @@ public class TakeFoto : MonoBehaviour {
 			obj.SetActive(true);
 		foreach(GameObject obj in objToOff)
 			obj.SetActive(true);
-		Color newColor2 = new Color(1f,1f,1f,0f);
-		flashlight.GetComponent<Renderer>().material.DOColor(newColor2,0.3f);
+		Color transparent = new Color(1f,1f,1f,0f);
+		flashlight.GetComponent<Renderer>().material.DOColor(transparent,0.3f);
 		Destroy(flashlight, 0.3f);
 	}
 
